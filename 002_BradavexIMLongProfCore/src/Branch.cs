@@ -234,10 +234,10 @@ namespace Bradavex.IM.LongProf.Core
 
             switch (precision)
             {
-                case Precision.dm:
+                case Precision.OneDecimalPlace:
                     ph = 1;
                     break;
-                case Precision.cm:
+                case Precision.TwoDecimalPlaces:
                     ph = 2;
                     break;
                 default:

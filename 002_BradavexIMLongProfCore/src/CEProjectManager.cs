@@ -758,7 +758,7 @@ namespace Bradavex.IM.LongProf.Core
                 double staTemp = 0;
                 for (int i = 0; i < branches.Length; i++)
                 {
-                    if (cadman.PointIsInLine(branches[i].ID, pr, ref staTemp))
+                    if (cadman.PointIsInLine(branches[i].ID, pr, out staTemp))
                     {
                         rcc.RC1 = new ReciprocitalCrossing();
                         Branch b = branches[i];
@@ -772,7 +772,7 @@ namespace Bradavex.IM.LongProf.Core
                 }
                 for (int i = j; i < branches.Length; i++)
                 {
-                    if (cadman.PointIsInLine(branches[i].ID, pr, ref staTemp))
+                    if (cadman.PointIsInLine(branches[i].ID, pr, out staTemp))
                     {
                         rcc.RC2 = new ReciprocitalCrossing();
                         Branch b = branches[i];
@@ -855,7 +855,7 @@ namespace Bradavex.IM.LongProf.Core
             string fileNameCsv = Path.GetFileNameWithoutExtension(projectFile) + ".csv";
             fileNameCsv = Path.Combine(project.DestinationFolder, fileNameCsv);
 
-            if (output == Output.csv)
+            if (output == Output.CsvFile)
             {
                 
                 try
@@ -897,13 +897,13 @@ namespace Bradavex.IM.LongProf.Core
 
                 switch (project.ProjectType)
                 {
-                    case ProjectType.kanalizace:
+                    case ProjectType.Sewer:
                         lpw = new LongProfSewerWriter(branch, project,
                                                       dictionaryOfCrossing,
                                                       dictionaryOfMaterial,
                                                       dictionaryOfAgriculture);
                         break;
-                    case ProjectType.vodovod:
+                    case ProjectType.Water:
                         lpw = new LongProfWaterWriter(branch, project,
                                                       dictionaryOfCrossing,
                                                       dictionaryOfMaterial,
@@ -913,12 +913,12 @@ namespace Bradavex.IM.LongProf.Core
 
                 switch (output)
                 {
-                    case Output.xml:
+                    case Output.LongProfs:
 
                         lpw.WriteXml();
                         lpw.SaveXml();
                         break;
-                    case Output.xls:
+                    case Output.BranchTable:
 
                         // The table is shared across branches, so each pass writes the whole table
                         // collected so far into the same .xls file.
@@ -959,7 +959,7 @@ namespace Bradavex.IM.LongProf.Core
                         excelWriter.EndWrite();
                         xlsStream.Close();
                         break;
-                    case Output.csv:
+                    case Output.CsvFile:
 
                         using (StreamWriter writer = new StreamWriter(fileNameCsv, true, System.Text.Encoding.UTF8))
                         {

@@ -12,7 +12,7 @@ namespace Bradavex.IM.LongProf.Core
         /// The order of these members is the sort order for rows sharing a stationing, so
         /// reordering them changes the exported row order.
         /// </summary>
-        internal enum ID { x, šachta, terén, přípojka, chránička, křížení, materiál, povrch, katastr }
+        internal enum ID { nedefinováno, šachta, terén, přípojka, chránička, křížení, materiál, povrch, katastr }
         internal string BranchName;
         internal ID Id;
         internal double Stationing;

@@ -74,7 +74,7 @@ namespace Bradavex.IM.LongProf.Core
 
             // ModiffTerrain is a flag in the SelectedOperations bit set. The test is true whenever
             // that bit is set, whatever other operations are selected alongside it.
-            if ((project.SelectedOperations & Operations.ModiffTerrain) == Operations.ModiffTerrain)
+            if ((project.SelectedOperations & Operations.ModifTerrains) == Operations.ModifTerrains)
             {
                 createTerrainAndModifTerrain(r, manhole);
             }
@@ -90,31 +90,31 @@ namespace Bradavex.IM.LongProf.Core
             if (r.ElevTop != null && r.ElevBottom != null)
             {
                 XmlElement elevationTop = doc.CreateElement("pipe_top_level");
-                elevationTop.InnerText = FormatNumber((double)r.ElevTop);
+                elevationTop.InnerText = FormatNumber(r.ElevTop);
                 manhole.AppendChild(elevationTop);
 
                 XmlElement elevationBot = doc.CreateElement("pipe_bott_level");
-                elevationBot.InnerText = FormatNumber((double)r.ElevBottom);
+                elevationBot.InnerText = FormatNumber(r.ElevBottom);
                 manhole.AppendChild(elevationBot);
             }
             else if (r.ElevTop != null && r.ElevBottom == null)
             {
                 XmlElement elevationTop = doc.CreateElement("pipe_top_level");
-                elevationTop.InnerText = FormatNumber((double)r.ElevTop);
+                elevationTop.InnerText = FormatNumber(r.ElevTop);
                 manhole.AppendChild(elevationTop);
 
                 XmlElement elevationBot = doc.CreateElement("pipe_bott_level");
-                elevationBot.InnerText = FormatNumber((double)r.ElevTop);
+                elevationBot.InnerText = FormatNumber(r.ElevTop);
                 manhole.AppendChild(elevationBot);
             }
             else if (r.ElevTop == null && r.ElevBottom != null)
             {
                 XmlElement elevationTop = doc.CreateElement("pipe_top_level");
-                elevationTop.InnerText = FormatNumber((double)r.ElevBottom);
+                elevationTop.InnerText = FormatNumber(r.ElevBottom);
                 manhole.AppendChild(elevationTop);
 
                 XmlElement elevationBot = doc.CreateElement("pipe_bott_level");
-                elevationBot.InnerText = FormatNumber((double)r.ElevBottom);
+                elevationBot.InnerText = FormatNumber(r.ElevBottom);
                 manhole.AppendChild(elevationBot);
             }
 
@@ -129,10 +129,10 @@ namespace Bradavex.IM.LongProf.Core
                 manhole.AppendChild(subbase);
             }
 
-            if ((project.SelectedOperations & Operations.Cover) == Operations.Cover && r.Cover != null)
+            if ((project.SelectedOperations & Operations.Covers) == Operations.Covers && r.Cover != null)
             {
                 XmlElement cover = doc.CreateElement("cover_elevation");
-                cover.InnerText = FormatNumber((double)r.Cover);
+                cover.InnerText = FormatNumber(r.Cover);
                 manhole.AppendChild(cover);
             }
             
@@ -214,7 +214,7 @@ namespace Bradavex.IM.LongProf.Core
                 XmlElement levelBottom = doc.CreateElement("bottom_level");
                 // A side connection with no known elevation is written with a bottom_level of "0"
                 // rather than being left out.
-                levelBottom.InnerText = c.Elevation != null ? FormatNumber((double)c.Elevation) : "0";
+                levelBottom.InnerText = c.Elevation != null ? FormatNumber(c.Elevation) : "0";
                 conn.AppendChild(levelBottom);
 
                 XmlElement nameDn = doc.CreateElement("dn");
@@ -255,11 +255,11 @@ namespace Bradavex.IM.LongProf.Core
                 XmlElement levelBottom = doc.CreateElement("bottom_level");
                 if(r.ElevBottom != null)
                 {
-                    levelBottom.InnerText = FormatNumber((double)r.ElevBottom);
+                    levelBottom.InnerText = FormatNumber(r.ElevBottom);
                 }
                 else if(r.Terrain != null)
                 {
-                    levelBottom.InnerText = FormatNumber((double)r.Terrain);
+                    levelBottom.InnerText = FormatNumber(r.Terrain);
                 }
                 else
                 {
@@ -272,7 +272,7 @@ namespace Bradavex.IM.LongProf.Core
                 conn.AppendChild(nameDn);
 
                 XmlElement flow = doc.CreateElement("flow");
-                flow.InnerText = FormatNumber((double)r.Flow);
+                flow.InnerText = FormatNumber(r.Flow);
                 conn.AppendChild(flow);
 
                 XmlNode nConnectionAngle = doc.CreateElement("angle");
@@ -364,7 +364,7 @@ namespace Bradavex.IM.LongProf.Core
             if (r.Terrain != null)
             {
                 XmlElement t = doc.CreateElement("elev_nature_terr");
-                t.InnerText = FormatNumber((double)r.Terrain);
+                t.InnerText = FormatNumber(r.Terrain);
                 element.AppendChild(t);
                 // When only the natural terrain is known, the modified terrain repeats its value,
                 // so every point written here carries both elements. When both are known, each
@@ -379,7 +379,7 @@ namespace Bradavex.IM.LongProf.Core
             if (r.ModifTerrain != null)
             {
                 XmlElement m = doc.CreateElement("elev_modif_terr");
-                m.InnerText = FormatNumber((double)r.ModifTerrain);
+                m.InnerText = FormatNumber(r.ModifTerrain);
                 element.AppendChild(m);
             }
         }

@@ -187,7 +187,7 @@ namespace Bradavex.IM.LongProf.Core
             if(r.ElevBottom != null)
             {
                 XmlElement elevationTop = doc.CreateElement("pipe_top_level");
-                elevationTop.InnerText = FormatNumber((double)r.ElevBottom);
+                elevationTop.InnerText = FormatNumber(r.ElevBottom);
                 refraction.AppendChild(elevationTop);
             }
 

@@ -128,11 +128,11 @@ namespace Bradavex.IM.LongProf.Core
             this.doc = new XmlDocument();
             this.writeCommon();
             this.WriteRefraction();
-            if ((selectedOperations & Operations.Terrain) == Operations.Terrain)
+            if ((selectedOperations & Operations.Terrains) == Operations.Terrains)
             {
                 this.writeTerrain();
             }
-            if ((selectedOperations & Operations.ModiffTerrain) == Operations.ModiffTerrain)
+            if ((selectedOperations & Operations.ModifTerrains) == Operations.ModifTerrains)
             {
                 this.WriteModifTerrain();
             }
@@ -140,7 +140,7 @@ namespace Bradavex.IM.LongProf.Core
             {
                 this.WriteSupplies();
             }
-            if ((selectedOperations & Operations.ObjectCrossing) == Operations.ObjectCrossing)
+            if ((selectedOperations & Operations.Crossing) == Operations.Crossing)
             {
                 this.writeObjectCrossing();
             }
@@ -148,7 +148,7 @@ namespace Bradavex.IM.LongProf.Core
             {
                 this.writeProtectionPipe();
             }
-            if ((selectedOperations & Operations.Material) == Operations.Material)
+            if ((selectedOperations & Operations.Dn) == Operations.Dn)
             {
                 this.writeMaterial();
             }
@@ -156,11 +156,11 @@ namespace Bradavex.IM.LongProf.Core
             {
                 this.writeAgriculture();
             }
-            if ((selectedOperations & Operations.Cadaster) == Operations.Cadaster)
+            if ((selectedOperations & Operations.Cadasters) == Operations.Cadasters)
             {
                 this.writeCadasters();
             }
-            if ((selectedOperations & Operations.Connection) == Operations.Connection)
+            if ((selectedOperations & Operations.Connections) == Operations.Connections)
             {
                 this.writeConnectionsAsCrossing();
             }
@@ -493,7 +493,7 @@ namespace Bradavex.IM.LongProf.Core
             }
 
             var operations = this.project.SelectedOperations;
-            if ((operations & Operations.Material) == Operations.Material)
+            if ((operations & Operations.Dn) == Operations.Dn)
             {
                 var list = new List<TextInfo>();
                 foreach (var r in branch.Refractions)
@@ -510,7 +510,7 @@ namespace Bradavex.IM.LongProf.Core
                 this.fillTable(list.ToArray(), table, row);
             }
 
-            if ((operations & Operations.ObjectCrossing) == Operations.ObjectCrossing)
+            if ((operations & Operations.Crossing) == Operations.Crossing)
             {
                 this.fillCrossingTable(branch.Crossings, table, row);
             }
@@ -1075,10 +1075,10 @@ namespace Bradavex.IM.LongProf.Core
             string num = null;
             switch (prec)
             {
-                case Precision.dm:
+                case Precision.OneDecimalPlace:
                     num = number.ToString("#.0", ci);
                     break;
-                case Precision.cm:
+                case Precision.TwoDecimalPlaces:
                     num = number.ToString("#.00", ci);
                     break;
             }

@@ -131,7 +131,7 @@ namespace Bradavex.IM.LongProf.Core
         }
 
         /// <summary>
-        /// Returns null for any project type other than Text or Graphic.
+        /// Returns null for any project type other than Sewer or Water.
         /// </summary>
         public string LongProfFileExtension
         {
@@ -139,9 +139,9 @@ namespace Bradavex.IM.LongProf.Core
             {
                 switch (ProjectType)
                 {
-                    case ProjectType.Text:
+                    case ProjectType.Sewer:
                         return "sxml";
-                    case ProjectType.Graphic:
+                    case ProjectType.Water:
                         return "vxml";
                     default:
                         return null;

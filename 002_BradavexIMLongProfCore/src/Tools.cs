@@ -801,7 +801,7 @@ namespace Bradavex.IM.LongProf.Core
         {
             Point A = new Point();
             Point B = new Point();
-            cadman.GetAttachmentBounds(index, ref A, ref B);
+            cadman.GetAttachmentBounds(index, out A, out B);
 
             AX = A.X;
             AY = A.Y;

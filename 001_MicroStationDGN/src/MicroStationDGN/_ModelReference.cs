@@ -39,7 +39,7 @@ namespace MicroStationDGN
         /// a variable.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x6002003e)] [return: MarshalAs(UnmanagedType.Interface)]
-        _Element GetElementByID([In] ref DLong ElementID);
+        Element GetElementByID([In] ref DLong ElementID);
         [DispId(0x60020046)]
         Levels Levels { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020046)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
