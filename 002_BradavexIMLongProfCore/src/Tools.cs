@@ -755,7 +755,7 @@ namespace Bradavex.IM.LongProf.Core
                     string[] material_dn;
                     try
                     {
-                        material_dn = last.Dn.Split('-');
+                        material_dn = last.Dn.Split(Properties.Settings.Default.separatorMat);
                     }
                     catch
                     {
@@ -764,9 +764,9 @@ namespace Bradavex.IM.LongProf.Core
                     // Worked-up branches take their length from the stationing of the last
                     // refraction, other branches from the drawn element length.
                     double length = (b.WorkUp) ? last.Stationing : cadman.GetLenght(b.ID);
-                    // The DN of the last refraction must contain a hyphen; Split itself never
-                    // throws, so a value without one fails here with an index error rather than in
-                    // the catch above.
+                    // The DN of the last refraction must contain the material separator; Split
+                    // itself never throws, so a value without one fails here with an index error
+                    // rather than in the catch above.
                     string text = string.Format("{0}-{1} {2}-{3:0.0} m", b.DisplayName, material_dn[0], material_dn[1].Replace(".00", String.Empty), length);
 
                     cadman.CreateText(text, b.FirstRefraction.Point, b.SecondRefraction.Point);

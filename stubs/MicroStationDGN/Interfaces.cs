@@ -1,9 +1,11 @@
 // Zástupce CAD programu (MicroStation): interop rozhraní, která CadLib volá a první verze
 // zdrojů neobsahuje. Jen členy, které projekt volá; skutečný CAD program se nepřestavuje.
 using System.Collections;
+using System.Runtime.InteropServices;
 
 namespace MicroStationDGN
 {
+    [ComImport, Guid("DD0B3F5A-E246-4944-A3F8-EB55FE7C8CAC"), CoClass(typeof(ApplicationClass))]
     public interface Application : _Application
     {
     }
@@ -97,6 +99,7 @@ namespace MicroStationDGN
         Element Current { get; }
     }
 
+    [ComImport, Guid("51186D23-E7EE-11D4-A8DE-00508B4D8FED"), CoClass(typeof(ElementScanCriteriaClass))]
     public interface ElementScanCriteria
     {
         void ExcludeAllLevels();

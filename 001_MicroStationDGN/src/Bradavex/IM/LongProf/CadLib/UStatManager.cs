@@ -15,7 +15,7 @@ namespace Bradavex.IM.LongProf.CadLib
 
         public string TestUstat()
         {
-            object obj = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("{6BA41DED-589A-427C-B829-B12F68C651B6}")));
+            object obj = new MicroStationDGN.Application();
             return (obj as MicroStationDGN.Application).ActiveDesignFile.Name;
         }
 
@@ -38,7 +38,7 @@ namespace Bradavex.IM.LongProf.CadLib
             }
             // Binds the running instance only after the process count is exactly one, so the COM
             // call attaches to that single instance.
-            ustat = (MicroStationDGN.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("{6BA41DED-589A-427C-B829-B12F68C651B6}")));
+            ustat = new MicroStationDGN.Application();
 
             if (!ustat.HasActiveDesignFile)
             {
@@ -70,7 +70,7 @@ namespace Bradavex.IM.LongProf.CadLib
             {
                 // Makes the application visible, then opens the file; V7 files are upgraded to V8
                 // on open. COM failures give false instead of an exception.
-                ustat = (MicroStationDGN.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("6BA41DED-589A-427C-B829-B12F68C651B6")));
+                ustat = new MicroStationDGN.Application();
                 ustat.Visible = true;
                 ustat.OpenDesignFile(fileName, false, MicroStationDGN.MsdV7Action.msdV7ActionUpgradeToV8);
                 return true;
@@ -129,7 +129,7 @@ namespace Bradavex.IM.LongProf.CadLib
 
             MicroStationDGN.Level level = ustat.ActiveModelReference.Levels[levelName];
 
-            MicroStationDGN.ElementScanCriteria evaluator = (MicroStationDGN.ElementScanCriteria)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("{51186D23-E7EE-11D4-A8DE-00508B4D8FED}")));
+            MicroStationDGN.ElementScanCriteria evaluator = new MicroStationDGN.ElementScanCriteria();
             evaluator.ExcludeAllLevels();
             evaluator.IncludeLevel(level);
             evaluator.ExcludeAllTypes();
@@ -457,7 +457,7 @@ namespace Bradavex.IM.LongProf.CadLib
 
             MicroStationDGN.Level textLevel = ustat.ActiveModelReference.Levels[levelName];
 
-            MicroStationDGN.ElementScanCriteria evaluator = (MicroStationDGN.ElementScanCriteria)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("{51186D23-E7EE-11D4-A8DE-00508B4D8FED}")));
+            MicroStationDGN.ElementScanCriteria evaluator = new MicroStationDGN.ElementScanCriteria();
             evaluator.ExcludeAllClasses();
             evaluator.IncludeClass(MicroStationDGN.MsdElementClass.msdElementClassPrimary);
             evaluator.ExcludeAllLevels();
@@ -543,7 +543,7 @@ namespace Bradavex.IM.LongProf.CadLib
             ptA = new Point(1000000, -1000000);
             ptB = new Point(-1000000, 1000000);
 
-            MicroStationDGN.ElementScanCriteria evaluator = (MicroStationDGN.ElementScanCriteria)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("{51186D23-E7EE-11D4-A8DE-00508B4D8FED}")));
+            MicroStationDGN.ElementScanCriteria evaluator = new MicroStationDGN.ElementScanCriteria();
             evaluator.ExcludeAllTypes();
             evaluator.IncludeType(MicroStationDGN.MsdElementType.msdElementTypeLine);
             evaluator.IncludeType(MicroStationDGN.MsdElementType.msdElementTypeLineString);
@@ -668,7 +668,7 @@ namespace Bradavex.IM.LongProf.CadLib
             
             MicroStationDGN.Level lineLevel = ustat.ActiveModelReference.Levels[levelName];
 
-            MicroStationDGN.ElementScanCriteria evaluator = (MicroStationDGN.ElementScanCriteria)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("{51186D23-E7EE-11D4-A8DE-00508B4D8FED}")));
+            MicroStationDGN.ElementScanCriteria evaluator = new MicroStationDGN.ElementScanCriteria();
             evaluator.ExcludeAllLevels();
             evaluator.IncludeLevel(lineLevel);
             evaluator.ExcludeAllTypes();
@@ -722,7 +722,7 @@ namespace Bradavex.IM.LongProf.CadLib
 
             MicroStationDGN.Level textLevel = ustat.ActiveModelReference.Levels[levelName];
 
-            MicroStationDGN.ElementScanCriteria evaluator = (MicroStationDGN.ElementScanCriteria)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("{51186D23-E7EE-11D4-A8DE-00508B4D8FED}")));
+            MicroStationDGN.ElementScanCriteria evaluator = new MicroStationDGN.ElementScanCriteria();
             evaluator.ExcludeAllClasses();
             evaluator.IncludeClass(MicroStationDGN.MsdElementClass.msdElementClassPrimary);
             evaluator.ExcludeAllLevels();

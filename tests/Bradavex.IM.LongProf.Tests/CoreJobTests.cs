@@ -1,0 +1,97 @@
+using System.IO;
+using System.Linq;
+using System.Xml;
+using Bradavex.IM.LongProf.Common;
+using Bradavex.IM.LongProf.Core;
+using Xunit;
+
+namespace Bradavex.IM.LongProf.Tests
+{
+    /// <summary>
+    /// Úlohy jádra nad výkresem v zástupci CAD programu, v pořadí, v jakém je volá hlavní okno.
+    /// </summary>
+    public class CoreJobTests
+    {
+        private const Operations all = Operations.Refractions | Operations.Terrains | Operations.ModifTerrains
+            | Operations.Covers | Operations.Elevations | Operations.Dn | Operations.Supplies | Operations.Crossing
+            | Operations.ProtectionPipe | Operations.Agriculture | Operations.Cadasters | Operations.Connections;
+
+        private static TestDrawing readAll()
+        {
+            TestDrawing d = new TestDrawing();
+            d.Project.SelectedOperations = all;
+            d.Branches();
+            d.Manager.GetRefractions();
+            d.Manager.GetTerrains();
+            d.Manager.GetModiffTerrains();
+            d.Manager.GetCovers();
+            d.Manager.GetElevations();
+            d.Manager.GetDn();
+            d.Manager.GetSupplies();
+            d.Manager.GetCrossing();
+            d.Manager.GetProtectionPipes();
+            d.Manager.GetCrossingReciprocital();
+            d.Manager.GetAgriculture();
+            d.Manager.GetCadasters(true, d.Project.Cadaster);
+            return d;
+        }
+
+        [Fact]
+        public void RoutesFormTreeOfTrunkAndSideBranch()
+        {
+            Branch[] branches = new TestDrawing().Branches();
+
+            Assert.Equal(new[] { "A", "B", "C" }, branches.Select(b => b.Name));
+            Assert.Same(branches[0], branches[1].Trunk);
+            Assert.Equal(1, branches[1].TrunkRefractionIndex);
+        }
+
+        [Fact]
+        public void LongProfsAreWrittenPerRoute()
+        {
+            TestDrawing d = readAll();
+            d.Manager.Write(Output.LongProfs);
+
+            XmlDocument a = new XmlDocument();
+            a.Load(Path.Combine(d.Project.DestinationFolder, "A.sxml"));
+            Assert.Equal("A", a.SelectSingleNode("sewer/design_settings/title/labelt").InnerText);
+            Assert.Equal(new[] { ".00", "40.00", "90.00" },
+                a.SelectNodes("sewer/topology/manhole/stationing").Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal("248.40", a.SelectSingleNode("sewer/topology/manhole[stationing='40.00']/pipe_bott_level").InnerText);
+            Assert.Equal(new[] { "Plynovod", "C", "B - KM 0,000" },
+                a.SelectNodes("sewer/topology/object_crossing/name").Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal("65.00", a.SelectSingleNode("sewer/topology/object_crossing/stationing").InnerText);
+            Assert.Equal("248.20", a.SelectSingleNode("sewer/topology/object_crossing[name='C']/bottom_level").InnerText);
+            Assert.Equal("62.50", a.SelectSingleNode("sewer/topology/protection_pipes/stationing_end").InnerText);
+            Assert.Equal("Orná půda", a.SelectSingleNode("sewer/topology/agriculture_type/name").InnerText);
+            Assert.NotNull(a.SelectSingleNode("sewer/topology/sew_innpiece[name='P1']"));
+            Assert.True(File.Exists(Path.Combine(d.Project.DestinationFolder, "B.sxml")));
+        }
+
+        [Fact]
+        public void BranchTableIsWrittenAsXls()
+        {
+            TestDrawing d = readAll();
+            string projectFile = Path.Combine(d.Folder, "stavba.lpp");
+            d.Manager.Write(Output.BranchTable, projectFile);
+
+            byte[] xls = File.ReadAllBytes(Path.Combine(d.Project.DestinationFolder, "stavba.xls"));
+            Assert.Equal(new byte[] { 0x09, 0x08 }, xls.Take(2));
+            Assert.Equal(new byte[] { 0x0A, 0, 0, 0 }, xls.Skip(xls.Length - 4));
+        }
+
+        [Fact]
+        public void CsvHoldsRowsOfEveryRoute()
+        {
+            TestDrawing d = readAll();
+            string projectFile = Path.Combine(d.Folder, "stavba.lpp");
+            d.Manager.Write(Output.CsvFile, projectFile);
+
+            string[] lines = File.ReadAllLines(Path.Combine(d.Project.DestinationFolder, "stavba.csv"));
+            Assert.StartsWith("OZN.;MATERIÁL;SKLON", lines[0]);
+            Assert.StartsWith("A;PVC KG SN8-DN 300 - 40.0;", lines[1]);
+            Assert.Contains(lines, l => l.StartsWith("B;") && l.Contains("Nap. A - km "));
+            Assert.Contains(lines, l => l.Contains("Šachta Š4 / Povrch Louka / Kú. Zlín"));
+        }
+    }
+}
