@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
@@ -14,7 +15,7 @@ namespace Bradavex.IM.LongProf.WpEditor
     {
 
         /// <summary>
-        /// Only Sewer and Watterlist project types get a file list; any other type leaves _wpList
+        /// Only Sewer and Water project types get a file list; any other type leaves _wpList
         /// null, so SetMeasure and CheckSlope would then fail on first access.
         /// </summary>
         public Controller(ProjectType projectType, string folder)
@@ -24,7 +25,7 @@ namespace Bradavex.IM.LongProf.WpEditor
                 case ProjectType.Sewer:
                     _wpList = new WpLpSewerList(folder);
                     break;
-                case ProjectType.Watterlist:
+                case ProjectType.Water:
                     _wpList = new WpLpWatterlist(folder);
                     break;
                 default:
@@ -50,6 +51,7 @@ namespace Bradavex.IM.LongProf.WpEditor
                 _showEndMessage = true;
                 _worker = new BackgroundWorker();
                 _worker.DoWork += new DoWorkEventHandler(Worker_DoMeasure);
+                _worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Worker_Completed);
                 _worker.RunWorkerAsync(form.Entries);
                 // The wait form is created once and reused across runs.
                 if (_waitForm == null) _waitForm = new WaitForm(this);
@@ -110,6 +112,7 @@ namespace Bradavex.IM.LongProf.WpEditor
                 _messages.Clear();
                 _worker = new BackgroundWorker();
                 _worker.DoWork += new DoWorkEventHandler(Worker_DoSlopeCheck);
+                _worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Worker_Completed);
                 _worker.RunWorkerAsync(dic);
                 if (_waitForm == null) _waitForm = new WaitForm(this);
                 _waitForm.ShowDialog();
@@ -138,6 +141,15 @@ namespace Bradavex.IM.LongProf.WpEditor
         }
         #endregion
 
+        /// <summary>
+        /// Keeps the worker's failure (for example a water profile, which the slope check does
+        /// not handle) so the wait form can show it.
+        /// </summary>
+        private void Worker_Completed(object sender, RunWorkerCompletedEventArgs e)
+        {
+            _error = e.Error;
+        }
+
         #region Properties
         /// <summary>
         /// Throws if read before any operation has started, because the worker is created only
@@ -146,6 +158,7 @@ namespace Bradavex.IM.LongProf.WpEditor
         public bool IsBusy { get { return _worker.IsBusy; } }
         public bool ShowEndMessage { get { return _showEndMessage; } }
         public List<string[]> Messages { get { return _messages; } }
+        public Exception Error { get { return _error; } }
         #endregion
 
         #region Variables
@@ -155,6 +168,7 @@ namespace Bradavex.IM.LongProf.WpEditor
         private WaitForm _waitForm;
         private bool _showEndMessage;
         private List<string[]> _messages = new List<string[]>();
+        private Exception _error;
 
         #endregion
     }

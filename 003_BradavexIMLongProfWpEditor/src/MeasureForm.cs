@@ -18,8 +18,9 @@ namespace Bradavex.IM.LongProf.WpEditor
             // The single dgvMore row sets the scale for profiles longer than every row in dgv; its
             // first cell is a read-only label.
             dgvMore.Rows.Add(new object[] { "    delší", 1000 });
-            // Clears the initial cell selection so the fixed row does not show as selected.
-            dgvMore.SelectedCells[0].Selected = false;
+            // Clears the initial cell selection so the fixed row does not show as selected (Mono
+            // selects no cell before the grid is shown, so there may be none).
+            dgvMore.ClearSelection();
         }
 
         #endregion
