@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+using Bradavex.IM.LongProf.UI.Licence;
+
 namespace Bradavex.IM.LongProf.UI
 {
 /// <summary>
@@ -28,14 +30,14 @@ public partial class AboutBox : Form
 		this.labExpDate.Text = "Platnost do  " + LicenseManager.ExpDate;
 		switch (LicenseManager.License)
 			{
-		case LicenseType.Demo:
+		case LicenseType.Trial:
 			labLicense.Text = "DEMOVERZE";
 			this.labUser.Visible = false;
 			this.labMessage.Visible = false;
 			this.butOrder.Visible = true;
 			break;
 		// The order button and message keep their designer visibility here, so both stay shown.
-		case LicenseType.DemoExp:
+		case LicenseType.Temporary:
 			labLicense.Text = "DEMOVERZE";
 			this.labUser.Visible = false;
 			this.labMessage.Text = "Platnost demoverze vypršela.";
@@ -50,7 +52,7 @@ public partial class AboutBox : Form
 			break;
 		// The order button is not hidden here, so it stays available after the full licence
 		// lapses.
-		case LicenseType.FullUna:
+		case LicenseType.Expired:
 			labLicense.Text = "PLNÁ VERZE";
 			this.labMessage.Text = "Platnost plné verze vypršela";
 			this.ShowInTaskbar = true;

@@ -30,10 +30,10 @@ namespace Bradavex.IM.LongProf.UI
         {
             // zobrazení ovladačů ProfileToolstrip
             panelProfiles.Visible = true;
-            // In chooser mode depth entry is shown and profile editing is hidden; otherwise the
+            // In writer mode depth entry is shown and profile editing is hidden; otherwise the
             // reverse.
-            panelNiv.Visible = mode == DictionaryMode.chooser;
-            ProfileToolStrip.Visible = mode != DictionaryMode.chooser;
+            panelNiv.Visible = mode == DictionaryMode.Writer;
+            ProfileToolStrip.Visible = mode != DictionaryMode.Writer;
         }
         #endregion CONSTRUCTORS
 

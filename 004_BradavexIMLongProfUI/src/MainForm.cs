@@ -184,7 +184,7 @@ namespace Bradavex.IM.LongProf.UI
 
             // Each change flag is cleared once handled, so later calls with the same project do
             // not reset the manager and tree again.
-            if ((Program.Project.Changes & ProjectChanges.DestinationPath) == ProjectChanges.DestinationPath)
+            if ((Program.Project.Changes & ProjectChanges.Situation) == ProjectChanges.Situation)
             {
                 // A new situation drawing invalidates the loaded branches, so the manager is
                 // recreated and the tree emptied.
@@ -194,7 +194,7 @@ namespace Bradavex.IM.LongProf.UI
                 toolTip1.SetToolTip(labSituation, Program.Project.Situation);
 
                 // Změny byly ošetřeny
-                Program.Project.Changes &= ~ProjectChanges.DestinationPath;
+                Program.Project.Changes &= ~ProjectChanges.Situation;
             }
 
             // A change of destination folder or project type changes which files count as
@@ -1266,9 +1266,9 @@ namespace Bradavex.IM.LongProf.UI
                 t.DescribeRefractions(Levels.Trasa, Levels.LomOzn, t.RefractionUnsignedName, false);
                 t.SendCommand("UPDATE ALL");
             }
-            catch (LongProfAppException e)
+            catch (LongProfAppException ex)
             {
-                Program.ShowErrorForm(e, "Operaci nelze provést.");
+                Program.ShowErrorForm(ex, "Operaci nelze provést.");
             }
 
             Cursor = Cursors.Default;
@@ -1291,9 +1291,9 @@ namespace Bradavex.IM.LongProf.UI
                 t.DescribeRefractions(Levels.Trasa, Levels.LomOzn, t.RefractionSkipName, false);
                 t.SendCommand("UPDATE ALL");
             }
-            catch (LongProfAppException e)
+            catch (LongProfAppException ex)
             {
-                Program.ShowErrorForm(e, "Operaci nelze provést.");
+                Program.ShowErrorForm(ex, "Operaci nelze provést.");
             }
 
             Cursor = Cursors.Default;
@@ -1316,9 +1316,9 @@ namespace Bradavex.IM.LongProf.UI
                 t.DescribeRefractions(Levels.Trasa, Levels.LomOzn, t.RefractionInvisibleName, true);
                 t.SendCommand("UPDATE ALL");
             }
-            catch (LongProfAppException e)
+            catch (LongProfAppException ex)
             {
-                Program.ShowErrorForm(e, "Operaci nelze provést.");
+                Program.ShowErrorForm(ex, "Operaci nelze provést.");
             }
 
             Cursor = Cursors.Default;
@@ -1901,7 +1901,7 @@ namespace Bradavex.IM.LongProf.UI
 
                     t.AddAttachment(bName);
                     // Get the range of the selected DGN model.
-                    t.GetAttachmentBounds(1, ref x1, ref y1, ref x2, ref y2);
+                    t.GetAttachmentBounds(1, out x1, out y1, out x2, out y2);
 
                     // The bounds of the first file in a row fix the frame: its left x becomes the
                     // frame's left edge (resol), and its top, shifted by placeY, becomes the

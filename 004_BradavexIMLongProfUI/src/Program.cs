@@ -299,37 +299,37 @@ namespace Bradavex.IM.LongProf.UI
 
             if (!File.Exists(project.Situation))
             {
-                errors |= ProjectErrors.Situation;
+                errors |= ProjectErrors.EmptySituation;
             }
 
             if (!Directory.Exists(project.DestinationFolder))
             {
-                errors |= ProjectErrors.DestinationFolder;
+                errors |= ProjectErrors.EmptyDestibationFolder;
             }
 
             if (!File.Exists(project.TemplateFile))
             {
-                errors |= ProjectErrors.MainTemplate;
+                errors |= ProjectErrors.EmptyTemplateFile;
             }
 
             if (!File.Exists(project.DictionaryOfCrossing))
             {
-                errors |= ProjectErrors.DictCrossing;
+                errors |= ProjectErrors.EmptyCrossingFolder;
             }
 
             if (!File.Exists(project.DictionaryOfMaterial))
             {
-                errors |= ProjectErrors.DictMaterial;
+                errors |= ProjectErrors.EmptyMaterialFolder;
             }
 
             if (!File.Exists(project.DictionaryOfAgriculture))
             {
-                errors |= ProjectErrors.DictAgriculture;
+                errors |= ProjectErrors.EmptyAgricultureFolder;
             }
 
             if (project.UseAlternateTemplate && !FileBoxManager.ValidateAlt(project.AlternateTemplate))
             {
-                errors |= ProjectErrors.AlternateTemplate;
+                errors |= ProjectErrors.EmptyAltTemplate;
             }
 
             if (errors != ProjectErrors.None)
