@@ -98,11 +98,8 @@ namespace Bradavex.IM.LongProf.Tests
             TestDrawing d = new TestDrawing();
             Assert.Equal(CadState.NotRunning, d.Manager.GetCadState(d.File));
 
-            // Spuštěno na pozadí přes shell: Mono by vlastní dítě jmenovalo podle spuštěného bashe.
-            // Procesy se vypisují až po chvíli, aby Mono nezapamatovalo jméno procesu před exec.
-            string command = string.Format("'{0}' '{1}' &", Path.Combine(TestDrawing.Root, "stubs", "ustation"), d.File);
-            Process.Start(new ProcessStartInfo("bash", "-c \"" + command + "\"") { UseShellExecute = false }).WaitForExit();
-            Thread.Sleep(1000);
+            RunningCad cad = new RunningCad();
+            d.Manager.OpenDesignFile(d.File);
             try
             {
                 Assert.Equal(CadState.Ready, d.Manager.GetCadState(d.File));
@@ -110,10 +107,7 @@ namespace Bradavex.IM.LongProf.Tests
             }
             finally
             {
-                foreach (Process cad in runningCad())
-                {
-                    cad.Kill();
-                }
+                cad.Dispose();
             }
         }
 

@@ -51,14 +51,10 @@ namespace Bradavex.IM.LongProf.Tests
             answered.Add(form);
             FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             Seen.Add(text != null ? (string)text.GetValue(form) : form.Text);
-            if (answers.Count > 0)
-            {
-                answers.Dequeue()(form);
-            }
-            else
-            {
-                form.DialogResult = DialogResult.Cancel;
-            }
+            Action<Form> answer = answers.Count > 0 ? answers.Dequeue() : (f => f.DialogResult = DialogResult.Cancel);
+            // Odpověď až po skončení obsluhy časovače: okno, které odpověď otevře, pak dostane
+            // svou odpověď také.
+            form.BeginInvoke((MethodInvoker)(() => answer(form)));
         }
 
         public void Dispose()
