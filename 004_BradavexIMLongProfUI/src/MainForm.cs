@@ -1520,16 +1520,16 @@ namespace Bradavex.IM.LongProf.UI
             }
             else
             {
-                int index = 0;
-                // SelectedIndex is always the lowest selected index. Removing that item from
-                // longProfs and from the list box together keeps the two index-aligned until no
-                // selection is left.
-                while (listBox1.SelectedItems.Count != 0)
+                int[] indices = new int[listBox1.SelectedIndices.Count];
+                listBox1.SelectedIndices.CopyTo(indices, 0);
+                // Removing from the highest selected index down keeps longProfs and the list box
+                // index-aligned; the selection itself is not relied on, since Mono clears it when
+                // an item is removed.
+                for (int i = indices.Length - 1; i >= 0; i--)
                 {
-                    index = listBox1.SelectedIndex;
-                    File.Delete(longProfs[index]);
-                    longProfs.RemoveAt(index);
-                    listBox1.Items.RemoveAt(index);
+                    File.Delete(longProfs[indices[i]]);
+                    longProfs.RemoveAt(indices[i]);
+                    listBox1.Items.RemoveAt(indices[i]);
                 }
             }
         }

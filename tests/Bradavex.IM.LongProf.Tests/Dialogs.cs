@@ -9,7 +9,8 @@ namespace Bradavex.IM.LongProf.Tests
 {
     /// <summary>
     /// Odpovídá za uživatele na modální okna, která program otevře: každé nové okno dostane
-    /// další odpověď v pořadí. Texty zobrazených oken (u hlášení jejich zprávu) zapisuje do Seen.
+    /// další odpověď v pořadí. Texty zobrazených oken (u hlášení a chybových oken jejich zprávu)
+    /// zapisuje do Seen.
     /// Okna čekání se zavírají sama, nechávají se být.
     /// </summary>
     internal sealed class Dialogs : IDisposable
@@ -50,7 +51,8 @@ namespace Bradavex.IM.LongProf.Tests
             }
             answered.Add(form);
             FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-            Seen.Add(text != null ? (string)text.GetValue(form) : form.Text);
+            Control[] message = form.Controls.Find("labMessage", false);
+            Seen.Add(text != null ? (string)text.GetValue(form) : message.Length != 0 ? message[0].Text : form.Text);
             Action<Form> answer = answers.Count > 0 ? answers.Dequeue() : (f => f.DialogResult = DialogResult.Cancel);
             // Odpověď až po skončení obsluhy časovače: okno, které odpověď otevře, pak dostane
             // svou odpověď také.
