@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Xml;
+using Bradavex.IM.LongProf.CadLib;
 using Bradavex.IM.LongProf.Common;
 using Bradavex.IM.LongProf.Core;
 using Xunit;
@@ -66,6 +67,38 @@ namespace Bradavex.IM.LongProf.Tests
             Assert.Equal("Orná půda", a.SelectSingleNode("sewer/topology/agriculture_type/name").InnerText);
             Assert.NotNull(a.SelectSingleNode("sewer/topology/sew_innpiece[name='P1']"));
             Assert.True(File.Exists(Path.Combine(d.Project.DestinationFolder, "B.sxml")));
+        }
+
+        [Fact]
+        public void WaterProfilesAreWrittenPerRoute()
+        {
+            TestDrawing d = new TestDrawing();
+            d.Project.ProjectType = ProjectType.Water;
+            d.Project.TemplateFile = Path.Combine(TestDrawing.Templates, "sablona.vxml");
+            d.Project.DictionaryOfMaterial = Path.Combine(TestDrawing.Templates, "material_vodovod.xml");
+            d.Project.SelectedOperations = Operations.Refractions | Operations.Terrains | Operations.Elevations | Operations.Dn;
+            Point[] bends = { new Point(0, 0), new Point(40, 0), new Point(80, 30), new Point(40, -30), new Point(70, 0), new Point(50, 30), new Point(40, 45) };
+            foreach (string level in new[] { Levels.LomOzn, Levels.Dn })
+            {
+                d.Tools.SendCommand("LV=" + level);
+                d.Manager.CadManager.DeleteTextsInLevels(level);
+                for (int i = 0; i < bends.Length; i++)
+                {
+                    d.Manager.CadManager.CreateText(level == Levels.Dn ? "PE_110" : "L" + (i + 1), bends[i]);
+                }
+            }
+            d.Branches();
+            d.Manager.GetRefractions();
+            d.Manager.GetTerrains();
+            d.Manager.GetElevations();
+            d.Manager.GetDn();
+            d.Manager.Write(Output.LongProfs);
+
+            XmlDocument a = new XmlDocument();
+            a.Load(Path.Combine(d.Project.DestinationFolder, "A.vxml"));
+            Assert.Equal("A", a.SelectSingleNode("water/design_settings/title/labelt").InnerText);
+            Assert.Equal("PE 100 SDR 11", a.SelectSingleNode("water/topology/material/name").InnerText);
+            Assert.Equal(new[] { "C.vxml" }, Directory.GetFiles(d.Project.DestinationFolder, "C.*").Select(Path.GetFileName));
         }
 
         [Fact]
