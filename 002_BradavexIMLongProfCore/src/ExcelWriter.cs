@@ -5,7 +5,7 @@ using System.Text;
 namespace Bradavex.IM.LongProf.Core
 {
     /// <summary>
-    /// Zápis jednoduchého binárního souboru XLS (BIFF): BOF, kódová stránka 1250, záznam LABEL
+    /// Zápis jednoduchého binárního souboru XLS (list BIFF4): BOF, kódová stránka 1250, záznam LABEL
     /// nebo NUMBER pro každou buňku, EOF. Proud se na konci nezavírá.
     /// </summary>
     public class ExcelWriter
@@ -22,15 +22,15 @@ namespace Bradavex.IM.LongProf.Core
         public void BeginWrite()
         {
             writer = new BinaryWriter(stream);
-            // BOF: verze BIFF5, list
-            writeRecord(0x0809, 0x0500, 0x0010, 0, 0);
+            // BOF: BIFF4, list (samostatný list, bez obalu sešitu)
+            writeRecord(0x0409, 0, 0x0010, 0);
             // CODEPAGE: windows-1250
             writeRecord(0x0042, 1250);
         }
 
         public void WriteCell(int row, int col, string value)
         {
-            byte[] text = encoding.GetBytes(value);
+            byte[] text = encoding.GetBytes(value.ToCharArray());
             int length = Math.Min(text.Length, 255);
             // LABEL: řádek, sloupec, formát, délka, text
             writeRecordHeader(0x0204, 8 + length, row, col);

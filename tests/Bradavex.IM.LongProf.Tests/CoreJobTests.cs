@@ -109,7 +109,7 @@ namespace Bradavex.IM.LongProf.Tests
             d.Manager.Write(Output.BranchTable, projectFile);
 
             byte[] xls = File.ReadAllBytes(Path.Combine(d.Project.DestinationFolder, "stavba.xls"));
-            Assert.Equal(new byte[] { 0x09, 0x08 }, xls.Take(2));
+            Assert.Equal(new byte[] { 0x09, 0x04 }, xls.Take(2));
             Assert.Equal(new byte[] { 0x0A, 0, 0, 0 }, xls.Skip(xls.Length - 4));
         }
 
