@@ -55,6 +55,7 @@ namespace Bradavex.IM.LongProf.UI
             butPlace.Visible = mode == DictionaryMode.Writer;
             butSave.Visible = butDelete.Visible = mode == DictionaryMode.Editor;
             dataGridView1.ReadOnly = dataGridView2.ReadOnly = mode == DictionaryMode.Writer;
+            // Profily přibývají jen tlačítkem pro nový profil, které je přiřadí k druhu.
             dataGridView1.AllowUserToAddRows = dataGridView2.AllowUserToAddRows = false;
             panelProfiles.Visible = false;
             splitContainer1.Panel2Collapsed = true;
@@ -109,7 +110,6 @@ namespace Bradavex.IM.LongProf.UI
             bsDruh.DataMember = "Druh";
             dataGridView1.DataSource = bsDruh;
             dataGridView1.AllowUserToAddRows = mode == DictionaryMode.Editor;
-            dataGridView2.AllowUserToAddRows = mode == DictionaryMode.Editor;
             Bs2Initialize();
             SetForm();
             base.OnLoad(e);

@@ -57,6 +57,11 @@ namespace Bradavex.IM.LongProf.Tests
                 {
                     w.Click("miDicCrossEditor");
                 }
+                using (Dialogs dialogs = new Dialogs(f => f.Close()))
+                {
+                    w.Click("miDicMatEditor");
+                    Assert.Equal("Slovník materiálů - " + Path.Combine(d.Folder, "material_kanalizace.xml"), dialogs.Seen[0]);
+                }
             }
 
             XmlDocument agri = new XmlDocument();
