@@ -122,7 +122,7 @@ namespace Bradavex.IM.LongProf.Tests
 
             string[] lines = File.ReadAllLines(Path.Combine(d.Project.DestinationFolder, "stavba.csv"));
             Assert.StartsWith("OZN.;MATERIÁL;SKLON", lines[0]);
-            Assert.StartsWith("A;PVC KG SN8-DN 300 - 40.0;", lines[1]);
+            Assert.StartsWith("A;PVC KG SN8-DN 300 - 40,0;", lines[1]);
             Assert.Contains(lines, l => l.StartsWith("B;") && l.Contains("Nap. A - km "));
             Assert.Contains(lines, l => l.Contains("Šachta Š4 / Povrch Louka / Kú. Zlín"));
         }

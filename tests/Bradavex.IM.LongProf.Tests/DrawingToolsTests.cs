@@ -79,12 +79,12 @@ namespace Bradavex.IM.LongProf.Tests
         {
             TestDrawing d = new TestDrawing();
             d.Tools.SendCommand("LV=" + Levels.Dno);
-            d.Manager.CadManager.CreateText("-1.00", new Point(20, 0));
-            d.Manager.CadManager.CreateText("-1.00", new Point(30, 0));
+            d.Manager.CadManager.CreateText("-1,00", new Point(20, 0));
+            d.Manager.CadManager.CreateText("-1,00", new Point(30, 0));
 
             Assert.Equal(1, d.Tools.ConvertRelativeElevToAbsolute());
 
-            Assert.Contains("250.20@20.00,0.00", d.SavedTexts(Levels.Dno));
+            Assert.Contains("250,20@20.00,0.00", d.SavedTexts(Levels.Dno));
             Assert.Equal(1, d.SavedCircles());
         }
 
@@ -110,7 +110,7 @@ namespace Bradavex.IM.LongProf.Tests
             d.Tools.SuppliesDescription();
             string[] texts = d.SavedTexts(Levels.Pripojky);
             Assert.Contains("0.0200@20.00,0.00", texts);
-            Assert.Contains("P7-PVC 150-10.0 m@20.00,0.00", texts);
+            Assert.Contains("P7-PVC 150-10,0 m@20.00,0.00", texts);
 
             d.Project.SelectedOperations = Operations.Refractions | Operations.Elevations;
             d.Manager.Write(Output.LongProfs);
@@ -140,9 +140,9 @@ namespace Bradavex.IM.LongProf.Tests
             d.Tools.WriteSlopeToSituation(Precision.TwoDecimalPlaces);
 
             string[] texts = d.SavedTexts(Levels.Krizeni);
-            Assert.Contains(texts, t => t.StartsWith("A-PVC 300-90.0 m@"));
-            Assert.Contains("A km 0.0400~300~248.40@40.00,0.00", texts);
-            Assert.Contains(texts, t => t.StartsWith("10.00 - 40.0@"));
+            Assert.Contains(texts, t => t.StartsWith("A-PVC 300-90,0 m@"));
+            Assert.Contains("A km 0.0400~300~248,40@40.00,0.00", texts);
+            Assert.Contains(texts, t => t.StartsWith("10,00 - 40,0@"));
         }
 
         [Fact]

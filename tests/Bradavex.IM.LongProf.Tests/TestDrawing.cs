@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Bradavex.IM.LongProf.CadLib;
 using Bradavex.IM.LongProf.Common;
 using Bradavex.IM.LongProf.Core;
@@ -27,6 +29,8 @@ namespace Bradavex.IM.LongProf.Tests
 
         public TestDrawing(string drawing = "situace.dgn")
         {
+            // Program počítá s českým prostředím (desetinná čárka), i v pracovních vláknech.
+            CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("cs-CZ");
             Folder = Path.Combine(Path.GetTempPath(), "lp-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(Folder, "profily"));
             File = Path.Combine(Folder, drawing);
@@ -66,7 +70,15 @@ namespace Bradavex.IM.LongProf.Tests
         {
             ICadManager cad = new CadManager().Manager;
             Assert.True(cad.OpenDesignFile(File));
-            return cad.GetTextsByLevelName(level).Select(t => t.Value + "@" + t.Origin).ToArray();
+            return Texts(cad, level);
+        }
+
+        /// <summary>
+        /// Texty vrstvy jako "text@x,y" (souřadnice s desetinnou tečkou).
+        /// </summary>
+        public static string[] Texts(ICadManager cad, string level)
+        {
+            return cad.GetTextsByLevelName(level).Select(t => string.Format(CultureInfo.InvariantCulture, "{0}@{1:0.00},{2:0.00}", t.Value, t.Origin.X, t.Origin.Y)).ToArray();
         }
 
         public int SavedCircles()

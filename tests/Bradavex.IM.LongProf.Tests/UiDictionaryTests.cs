@@ -96,7 +96,7 @@ namespace Bradavex.IM.LongProf.Tests
                     f.Close();
                 }
                 Assert.Contains("K@5.00,0.00", d.SavedTexts(Levels.Povrch));
-                Assert.Contains("VO~100~-1.5@5.00,10.00", d.SavedTexts(Levels.Krizeni));
+                Assert.Contains("VO~100~-1,5@5.00,10.00", d.SavedTexts(Levels.Krizeni));
                 Assert.Contains("KAM_300@5.00,20.00", d.SavedTexts(Levels.Dn));
             }
         }

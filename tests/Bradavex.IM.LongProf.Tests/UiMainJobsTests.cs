@@ -138,7 +138,7 @@ namespace Bradavex.IM.LongProf.Tests
                 }
                 ICadManager cad = new CadManager().Manager;
                 Assert.True(cad.OpenDesignFile(target));
-                Assert.Equal(new[] { "A@10.00,-3450.00", "B@-190.00,-3450.00" }, cad.GetTextsByLevelName("Profil").Select(t => t.Value + "@" + t.Origin));
+                Assert.Equal(new[] { "A@10.00,-3450.00", "B@-190.00,-3450.00" }, TestDrawing.Texts(cad, "Profil"));
                 Assert.Single(cad.GetLinesByLevelName("x_formát_rám"));
             }
         }
