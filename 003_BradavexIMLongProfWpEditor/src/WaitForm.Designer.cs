@@ -58,7 +58,7 @@ namespace Bradavex.IM.LongProf.WpEditor
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Čekejte prosím";
-            this.Shown += new System.EventHandler(this.WaitForm_Shown);
+            this.VisibleChanged += new System.EventHandler(this.WaitForm_VisibleChanged);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

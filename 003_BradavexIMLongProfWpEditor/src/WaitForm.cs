@@ -22,9 +22,12 @@ namespace Bradavex.IM.LongProf.WpEditor
 
         #region Private methods
 
-        private void WaitForm_Shown(object sender, EventArgs e)
+        /// <summary>
+        /// Polling starts each time the form is shown; the controller reuses the form across runs.
+        /// </summary>
+        private void WaitForm_VisibleChanged(object sender, EventArgs e)
         {
-            timer.Start();
+            if (Visible) timer.Start();
         }
 
         /// <summary>

@@ -100,6 +100,13 @@ namespace Bradavex.IM.LongProf.Tests
                 Assert.Contains("B: 36", dialogs.Seen.Last());
             }
             Assert.Equal(new[] { "B" }, controller.Messages.Select(m => m[1]));
+
+            // tentýž Controller s tímtéž oknem čekání: nastavení měřítka
+            using (Dialogs dialogs = new Dialogs(byLength(), Dialogs.Ok))
+            {
+                controller.SetMeasure();
+                Assert.Equal("Měřítko podélných profilů bylo nastaveno.  ", dialogs.Seen.Last());
+            }
         }
 
         [Fact]
