@@ -70,6 +70,28 @@ namespace Bradavex.IM.LongProf.Tests
         }
 
         [Fact]
+        public void SideRouteIsWrittenFromAlternateTemplate()
+        {
+            TestDrawing d = readAll();
+            // Dodaná alternativní šablona, odlišená od hlavní měřítkem.
+            XmlDocument alt = new XmlDocument();
+            alt.Load(Path.Combine(TestDrawing.Templates, "sablona_alt.sxml"));
+            alt.SelectSingleNode("sewer/design_settings/scale").InnerText = "500";
+            d.Project.AlternateTemplate = Path.Combine(d.Folder, "sablona_alt.sxml");
+            alt.Save(d.Project.AlternateTemplate);
+            d.Project.UseAlternateTemplate = true;
+            d.Manager.Write(Output.LongProfs);
+
+            XmlDocument a = new XmlDocument();
+            a.Load(Path.Combine(d.Project.DestinationFolder, "A.sxml"));
+            XmlDocument b = new XmlDocument();
+            b.Load(Path.Combine(d.Project.DestinationFolder, "B.sxml"));
+            Assert.Equal("1000", a.SelectSingleNode("sewer/design_settings/scale").InnerText);
+            Assert.Equal("500", b.SelectSingleNode("sewer/design_settings/scale").InnerText);
+            Assert.Equal("B", b.SelectSingleNode("sewer/design_settings/title/labelt").InnerText);
+        }
+
+        [Fact]
         public void WaterProfilesAreWrittenPerRoute()
         {
             TestDrawing d = new TestDrawing();

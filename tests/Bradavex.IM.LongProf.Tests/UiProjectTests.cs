@@ -36,6 +36,7 @@ namespace Bradavex.IM.LongProf.Tests
                 Dialogs.Find<FileBox>(f, "fbDicCros").FileName = d.Project.DictionaryOfCrossing;
                 Dialogs.Find<FileBox>(f, "fbDicAgri").FileName = d.Project.DictionaryOfAgriculture;
                 Dialogs.Find<RadioButton>(f, "rbCm").Checked = true;
+                Dialogs.Find<CheckBox>(f, "chbAltTemplate").Checked = true;
                 Dialogs.Click("butOK")(f);
             }, Dialogs.Ok, Dialogs.Ok))
             {
@@ -47,6 +48,7 @@ namespace Bradavex.IM.LongProf.Tests
                 Assert.Equal(d.File, Program.Project.Situation);
                 Assert.Equal(d.Project.DictionaryOfAgriculture, Program.Project.DictionaryOfAgriculture);
                 Assert.Equal(Precision.TwoDecimalPlaces, Program.Project.Precision);
+                Assert.Equal(Path.Combine(TestDrawing.Templates, "sablona_alt.sxml"), Program.Project.AlternateTemplate);
                 Assert.True(Program.Project.IsDirty);
                 Assert.True(w.Get<SplitContainer>("splitContainer1").Enabled);
             }
