@@ -73,17 +73,16 @@ namespace Bradavex.IM.LongProf.Core
         private string getDispayName(string value)
         {
             string _val = value;
-            if (_val.StartsWith("*"))
+            // The leading star is removed from the display name and marks the branch.
+            this.isExistingOrPerspective = _val.StartsWith("*");
+            if (this.isExistingOrPerspective)
             {
-                // The leading star is removed from the display name and marks the branch; the flag
-                // is only ever set here, never cleared.
-                this.isExistingOrPerspective = true;
                 _val = _val.Substring(1);
             }
 
             // Strips leading zeros from a number that follows a non-digit, e.g. "A-003" becomes
-            // "A-3"; zeros at the very start of the name are kept.
-            Regex r = new Regex(@"\D0+\d");
+            // "A-3" and "A-000" becomes "A-0"; zeros at the very start of the name are kept.
+            Regex r = new Regex(@"\D0+(?=\d)");
             return r.Replace(_val, new MatchEvaluator(matchNulls));
         }
 
@@ -162,7 +161,9 @@ namespace Bradavex.IM.LongProf.Core
             int index = 0;
             int secondIndex = 0;
 
-            while (refractions[index].Stationing <= stationing) ++index;
+            // At or beyond the last refraction the last section is taken, so its end elevation is
+            // returned.
+            while (index < refractions.Length - 1 && refractions[index].Stationing <= stationing) ++index;
 
             --index;
 
@@ -266,23 +267,32 @@ namespace Bradavex.IM.LongProf.Core
                 tempElev = pipeRefractions[i].ElevTop != null
                     ? TextParser.ParseDouble(pipeRefractions[i].ElevTop)
                     : TextParser.ParseDouble(pipeRefractions[i].ElevBottom);
+                // A negative elevation is a depth below terrain, as in the interpolation.
+                if (tempElev < 0)
+                    tempElev = reletiveDepthToAbsolute(Array.IndexOf(refractions, pipeRefractions[i]), tempElev);
 
                 // Start uses top elevation first and end uses bottom elevation first, matching the
                 // interpolation order.
                 presTempElev = pipeRefractions[i + 1].ElevBottom != null
                     ? TextParser.ParseDouble(pipeRefractions[i + 1].ElevBottom)
                     : TextParser.ParseDouble(pipeRefractions[i + 1].ElevTop);
+                if (presTempElev < 0)
+                    presTempElev = reletiveDepthToAbsolute(Array.IndexOf(refractions, pipeRefractions[i + 1]), presTempElev);
 
                 sections.Add(new double[]{
                     secTempElev, (presTempElev - tempElev) / (Math.Round(secTempElev, ph) - (Math.Round(tempStat,ph)))});
             }
 
             // Each refraction gets the slope of the first section ending beyond it, and the
-            // rounded length to the next refraction whatever its elevations.
+            // rounded length to the next refraction whatever its elevations. A refraction with no
+            // such section (fewer than two pipe elevations, or none after it) stops the description.
             for (int i = 0; i < this.refractions.Length - 1; i++)
             {
                 int index = 0;
-                while (this.refractions[i].Stationing >= sections[index][0]) index++;
+                while (index < sections.Count && this.refractions[i].Stationing >= sections[index][0]) index++;
+
+                if (index == sections.Count)
+                    throw new LongProfAppException("Nelze spočítat sklon úseku trasy " + name + " (chybí kóta dna).");
 
                 this.refractions[i].NextSectionSlope = sections[index][1];
                 this.refractions[i].NextSectionLenght =
@@ -437,9 +447,8 @@ namespace Bradavex.IM.LongProf.Core
                 if (r.Flow != null)
                 {
                     double currentFlow = 0;
-                    // Comma decimals are turned into dots before parsing, so "1,5" reads as 1.5
-                    // where the culture uses a dot separator.
-                    if (!double.TryParse(r.Flow.Replace(',', '.'), out currentFlow))
+                    // Comma or dot decimals, whatever the culture: "1,5" and "1.5" read as 1.5.
+                    if (!TextParser.TryParseDouble(r.Flow, out currentFlow))
                         throw new LongProfAppException("Přítok nelze převést na číslo");
 
                     count += currentFlow;

@@ -527,9 +527,8 @@ namespace Bradavex.IM.LongProf.Core
                         if (pripojka.Length == 4)
                         {
                             double tPritok;
-                            // Inflow is parsed with the current culture, unlike the en-US
-                            // formatting used for elevations.
-                            if (!double.TryParse(pripojka[3], out tPritok))
+                            // Inflow may have a decimal comma or dot, whatever the culture.
+                            if (!TextParser.TryParseDouble(pripojka[3], out tPritok))
                                 throw new LongProfAppException("Přítok nelze převést na číslo: " + pripojkaOzn);
                             supl.Inflow = LongProfWriter.FormatNumber2(tPritok);
                             // The inflow is summed per branch. With supplies of 0.5 and 1.2,
@@ -763,7 +762,7 @@ namespace Bradavex.IM.LongProf.Core
                         rcc.RC1 = new ReciprocitalCrossing();
                         Branch b = branches[i];
                         rcc.RC1.Branch = b;
-                        rcc.RC1.Stationing = staTemp;
+                        rcc.RC1.Stationing = b.Offset + staTemp;
                         // The next search starts at i + 1, so the second branch always differs
                         // from the first.
                         j = i = i + 1;
@@ -777,7 +776,7 @@ namespace Bradavex.IM.LongProf.Core
                         rcc.RC2 = new ReciprocitalCrossing();
                         Branch b = branches[i];
                         rcc.RC2.Branch = b;
-                        rcc.RC2.Stationing = staTemp;
+                        rcc.RC2.Stationing = b.Offset + staTemp;
                         break;
                     }
                 }
@@ -924,9 +923,8 @@ namespace Bradavex.IM.LongProf.Core
                         // collected so far into the same .xls file.
                         lpw.WriteTable(longProfTable);
 
-                        // OpenOrCreate does not truncate. A shorter new file can leave old bytes
-                        // at its end.
-                        FileStream xlsStream = new FileStream(fileNameCsv.Replace(".csv", ".xls"), FileMode.OpenOrCreate);
+                        // Create truncates, so no bytes of a longer earlier table stay at the end.
+                        FileStream xlsStream = new FileStream(fileNameCsv.Replace(".csv", ".xls"), FileMode.Create);
                         ExcelWriter excelWriter = new ExcelWriter(xlsStream);
 
 
@@ -952,6 +950,7 @@ namespace Bradavex.IM.LongProf.Core
                                 }
                                 catch (NullReferenceException)
                                 {
+                                    xlsStream.Close();
                                     throw new LongProfAppException(string.Format("Došlo k chybě při zápisu do tabulky. Zapisovaná data: {0}", row[0].Text));
                                 }
                             }
@@ -1032,7 +1031,7 @@ namespace Bradavex.IM.LongProf.Core
 
                     // A missing or non-numeric offset after the separator selects the line and
                     // stops.
-                    if (!double.TryParse(temp[1], out offset))
+                    if (!TextParser.TryParseDouble(temp[1], out offset))
                     {
                         cadman.SelectElementByID(branch.ID);
                         throw new LongProfAppException("Nelze přiřadit posun staničení. (Trasa je označena nástrojem Vybrat prvek.)   ");

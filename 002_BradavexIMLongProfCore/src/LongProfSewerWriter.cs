@@ -165,15 +165,14 @@ namespace Bradavex.IM.LongProf.Core
                 }
                 else
                 {
-                    // TryParse here uses the current culture, so the decimal mark expected inside
-                    // the name depends on the machine's locale settings.
-                    if(!Double.TryParse(atypR[1], out endUp) || !Double.TryParse(atypR[2], out endDown))
+                    // The dimensions may have a decimal comma or dot, whatever the culture.
+                    if(!TextParser.TryParseDouble(atypR[1], out endUp) || !TextParser.TryParseDouble(atypR[2], out endDown))
                     {
                         err = true;
                     }
                     // A missing or unparsable margin stops the whole export with an application
                     // exception rather than writing default values.
-                    if(atypR.Length == 4 && !Double.TryParse(atypR[3], out endManholeLevel))
+                    if(atypR.Length >= 4 && !TextParser.TryParseDouble(atypR[3], out endManholeLevel))
                     {
                         err = true;
                     }
@@ -195,7 +194,7 @@ namespace Bradavex.IM.LongProf.Core
                 atyp.InnerText = "1";
                 manhole.AppendChild(atyp);
 
-                if (atypR.Length == 4)
+                if (atypR.Length >= 4)
                 {
                     XmlElement lowerLevel = doc.CreateElement("lower_level");
                     lowerLevel.InnerText = FormatNumber1(endManholeLevel);
@@ -474,8 +473,8 @@ namespace Bradavex.IM.LongProf.Core
                 {
                     CsvInfos info = new CsvInfos();
 
-                    // The branch name goes only on the row at stationing 0.
-                    if (r.Stationing == 0)
+                    // The branch name goes only on the row of the branch start.
+                    if (r == branch.Refractions[0])
                     {
                         info.BranchName = branch.DisplayName;
                     }

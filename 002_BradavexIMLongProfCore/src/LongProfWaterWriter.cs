@@ -87,7 +87,7 @@ namespace Bradavex.IM.LongProf.Core
                 }
                 else if (hydrName.StartsWith("HNK"))
                 {
-                    pom[0] = "HYDRANT NADZEMNÍ - KALNÍK ";
+                    pom[0] = "HYDRANT NADZEMNÍ - KALNÍK";
                     pom[1] = "18";
                 }
                 else if (hydrName.StartsWith("HN"))

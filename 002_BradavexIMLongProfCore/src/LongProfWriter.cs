@@ -510,7 +510,7 @@ namespace Bradavex.IM.LongProf.Core
                 this.fillTable(list.ToArray(), table, row);
             }
 
-            if ((operations & Operations.Crossing) == Operations.Crossing)
+            if ((operations & Operations.Crossing) == Operations.Crossing && branch.Crossings != null)
             {
                 this.fillCrossingTable(branch.Crossings, table, row);
             }
@@ -654,16 +654,15 @@ namespace Bradavex.IM.LongProf.Core
                     }
 
                     // A negative bottom value is relative to the terrain, so it becomes an
-                    // absolute level, e.g. terrain 250.00 with -1.50 gives 248.50. double.Parse
-                    // uses the current culture here.
+                    // absolute level, e.g. terrain 250.00 with -1.50 gives 248.50.
                     if (splits[2].StartsWith("-"))
                     {
-                        var terrain = Lp.GetTerrain(r.Stationing) + double.Parse(splits[2]);
+                        var terrain = Lp.GetTerrain(r.Stationing) + TextParser.ParseDouble(splits[2], "Křížení");
                         splits[2] = terrain.ToString("0.00");
                     }
 
                     string descCross;
-                    if (r.Stationing == 0)
+                    if (r.Stationing == branch.Refractions[0].Stationing)
                     {
                         descCross = "Nap. ";
                     }
@@ -677,10 +676,10 @@ namespace Bradavex.IM.LongProf.Core
                                         + this.sepDash + "dno " + splits[2];
 
                     info.Description = this.AppendDescription(info.Description, descCrossing);
-                    if (r.Stationing != 0)
+                    if (r.Stationing != branch.Refractions[0].Stationing)
                     {
-                        // Crossings at stationing 0 are labelled as connections ("Nap.") and are
-                        // not counted in RecapCrossings. The Recap dictionaries must be created
+                        // Crossings at the branch start are labelled as connections ("Nap.") and
+                        // are not counted in RecapCrossings. The Recap dictionaries must be created
                         // before WriteCsv runs, or this throws.
                         if (!RecapCrossings.ContainsKey(objectCrossingName))
                         {
@@ -808,11 +807,11 @@ namespace Bradavex.IM.LongProf.Core
                     r.Note += "N";
                 }
 
-                // Stationing 0 restarts the material and surface segment origins, so the first
-                // segment of each starts at 0.
-                if (r.Stationing == 0)
+                // The branch start (stationing 0, or the branch offset) restarts the material and
+                // surface segment origins, so the first segment of each starts there.
+                if (r.Stationing == branch.Refractions[0].Stationing)
                 {
-                    lastTextStat = lastNoteStat = 0;
+                    lastTextStat = lastNoteStat = r.Stationing;
                 }
 
                 switch (r.Id)
@@ -821,9 +820,9 @@ namespace Bradavex.IM.LongProf.Core
                     case CsvInfos.ID.terén:
                         // Depth here is terrain minus bottom elevation plus subbase. Area is
                         // summed by trapezoids, e.g. depths 2.0 and 3.0 over 10 m add (2+3)/2*10 =
-                        // 25 to area and 10 to length. If no terrain or shaft row has stationing
-                        // 0, terrA stays 0 for the first segment.
-                        if (r.Stationing == 0)
+                        // 25 to area and 10 to length. If no terrain or shaft row is at the branch
+                        // start, terrA stays 0 for the first segment.
+                        if (r.Stationing == branch.Refractions[0].Stationing)
                         {
                             stat1 = r.Stationing;
                             terrA = r.TerrainValue - r.ElevBottValue + r.SubbaseValue;
@@ -840,19 +839,18 @@ namespace Bradavex.IM.LongProf.Core
                         break;
                     // The segment length is this material row's stationing minus the previous
                     // material row's (e.g. 45.0 - 20.0 gives " - 25.0 m"). It is appended to the
-                    // description before the recap key is built, so the key includes the length
-                    // text.
+                    // description after the recap key is built, so segments of one material and
+                    // DN are summed whatever their lengths.
                     case CsvInfos.ID.materiál:
                         var textLength = r.Stationing - lastNoteStat;
+                        // The recap key replaces "-DN" with ";" so the material and DN fall in
+                        // separate CSV columns.
+                        var key = r.Description.Replace(this.sepDash + "DN", new String(this.sepComma, 1));
                         r.Description += " - ";
                         r.Description += textLength.ToString("0.0");
                         r.Description += " m";
                         lastNoteStat = r.Stationing;
 
-                        // The recap key replaces "-DN" with ";" so the material and DN fall in
-                        // separate CSV columns. Because the key still carries the segment length,
-                        // only segments of equal length are merged.
-                        var key = r.Description.Replace(this.sepDash + "DN", new String(this.sepComma, 1));
                         if (!RecapMaterials.ContainsKey(key))
                         {
                             RecapMaterials.Add(key, textLength);

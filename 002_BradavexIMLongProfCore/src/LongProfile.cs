@@ -187,8 +187,8 @@ namespace Bradavex.IM.LongProf.Core
 
         /// <summary>
         /// Each material entry is moved back to where its run starts: the previous material point,
-        /// or 0 for the first. Its text gets the run length, e.g. points at 0, 35.2 and 80.0 give
-        /// lengths 0.0, 35.2 and 44.8.
+        /// or the branch start for the first. Its text gets the run length, e.g. points at 0, 35.2
+        /// and 80.0 give lengths 0.0, 35.2 and 44.8.
         /// </summary>
         public InfoAtStat[] GetMaterials(Branch branch)
         {
@@ -207,10 +207,10 @@ namespace Bradavex.IM.LongProf.Core
             int count = lMat.Count;
 
             double lenght = 0;
-            double startStat = 0;
+            double startStat = branch.Refractions[0].Stationing;
 
             double lenghtRound = 0;
-            double startStatRound = 0;
+            double startStatRound = roundStat(startStat);
 
             for (int i = 0; i < count; i++)
             {

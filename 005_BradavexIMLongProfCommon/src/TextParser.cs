@@ -18,6 +18,14 @@ namespace Bradavex.IM.LongProf.Common
             return ParseDouble(text == null ? null : text.Replace(',', '.'), CultureInfo.InvariantCulture, fieldName);
         }
 
+        /// <summary>
+        /// Jako ParseDouble, ale text, který není číslo, vrátí false místo výjimky.
+        /// </summary>
+        public static bool TryParseDouble(string text, out double value)
+        {
+            return double.TryParse(text == null ? null : text.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+        }
+
         public static double ParseDouble(string text, IFormatProvider provider, string fieldName)
         {
             double retVal;

@@ -74,6 +74,29 @@ namespace Bradavex.IM.LongProf.Tests
         }
 
         [Fact]
+        public void RouteWithOneBottomElevationHasNoSlopes()
+        {
+            // Odtoková trasa D (označená na počátku) do lomu Š2 bez dna na svém konci
+            TestDrawing d = new TestDrawing();
+            string dxf = File.ReadAllText(d.File);
+            File.WriteAllText(d.File, dxf.Insert(dxf.LastIndexOf("  0\nENDSEC"),
+                "  0\nLWPOLYLINE\n  5\n1F0\n  8\nTrasa\n 90\n2\n 70\n0\n 10\n20\n 20\n-20\n 10\n40\n 20\n0\n"));
+            Assert.True(d.Manager.OpenDesignFile(d.File));
+            d.Tools.SendCommand("LV=" + Levels.TrasaOzn);
+            d.Manager.CadManager.CreateText("D", new Point(20, -20));
+            d.Tools.SendCommand("LV=" + Levels.RT);
+            d.Manager.CadManager.CreateText("251,00", new Point(20, -20));
+            d.Branches();
+            d.Manager.GetRefractions();
+            d.Manager.GetElevations();
+            d.Manager.GetDn();
+
+            var ex = Assert.Throws<LongProfAppException>(() => d.Tools.WriteSlopeToSituation(Precision.TwoDecimalPlaces));
+
+            Assert.Equal("Nelze spočítat sklon úseku trasy D (chybí kóta dna).", ex.Message);
+        }
+
+        [Fact]
         public void MissingLevelIsNamed()
         {
             TestDrawing d = new TestDrawing();

@@ -19,7 +19,11 @@ namespace Bradavex.IM.LongProf.Tests
 
         private static TestDrawing readAll()
         {
-            TestDrawing d = new TestDrawing();
+            return readAll(new TestDrawing());
+        }
+
+        private static TestDrawing readAll(TestDrawing d)
+        {
             d.Project.SelectedOperations = all;
             d.Branches();
             d.Manager.GetRefractions();
@@ -67,6 +71,48 @@ namespace Bradavex.IM.LongProf.Tests
             Assert.Equal("Orná půda", a.SelectSingleNode("sewer/topology/agriculture_type/name").InnerText);
             Assert.NotNull(a.SelectSingleNode("sewer/topology/sew_innpiece[name='P1']"));
             Assert.True(File.Exists(Path.Combine(d.Project.DestinationFolder, "B.sxml")));
+            // kóta dna pro vzájemné křížení v koncovém lomu trasy
+            Assert.Equal(249.0, d.Manager.Branches[0].GetPipeElevAtStationing(90), 2);
+        }
+
+        [Fact]
+        public void LabelsWithDecimalDotAreRead()
+        {
+            // České prostředí, popisy výkresu s desetinnou tečkou: posun staničení trasy, rozměry
+            // atypické šachty, přítok přípojky, průtok a relativní dno křížení.
+            TestDrawing d = new TestDrawing();
+            replaceTexts(d, Levels.TrasaOzn, "A~1.5@80,30", "B@40,-30", "C@40,45");
+            replaceTexts(d, Levels.LomOzn, "Š1@0,0", "Š2@40,0", "Š3~0.5~0.3~1.2@80,30", "Š4@40,-30", "Š5@70,0", "Š6@50,30", "Š7@40,45");
+            replaceTexts(d, Levels.PripojkyOzn, "P1~PVC~150~0.5@20,10");
+            replaceTexts(d, Levels.Prutok, "1.5@40,-30");
+            replaceTexts(d, Levels.Krizeni, "PL~100~-1.5@60,15");
+            readAll(d);
+            d.Manager.Write(Output.LongProfs);
+            d.Manager.Write(Output.CsvFile, Path.Combine(d.Folder, "stavba.lpp"));
+
+            XmlDocument a = new XmlDocument();
+            a.Load(Path.Combine(d.Project.DestinationFolder, "A.sxml"));
+            Assert.Equal(new[] { "1.50", "41.50", "91.50" },
+                a.SelectNodes("sewer/topology/manhole/stationing").Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal(new[] { ".50", ".30", "1.2" },
+                new[] { "upper_margin", "lower_margin", "lower_level" }.Select(e => a.SelectSingleNode("sewer/topology/manhole[name='Š3']/" + e).InnerText));
+            Assert.Equal(".50", a.SelectSingleNode("sewer/topology/sew_innpiece[name='P1']/flow").InnerText);
+            Assert.Equal("1.50", a.SelectSingleNode("sewer/topology/manhole/connection[name='B']/flow").InnerText);
+            // Tabulka trasy s posunem: označení na prvním řádku, vzájemné křížení na posunutém staničení
+            string[] csv = File.ReadAllLines(Path.Combine(d.Project.DestinationFolder, "stavba.csv"));
+            Assert.Equal("A;PVC KG SN8-DN 300 - 40,0;10,00 - 40,00;1,5;251,00;251,00;248,00;248,00;3,15;3,19;Šachta Š1;TN", csv[1]);
+            Assert.Contains(";;;66,5;251,75;251,75;248,70;248,70;3,20;;Kř. Plynovod-DN 100-dno 250,25 / Kř. C-DN 300-dno 248,2;", csv);
+        }
+
+        private static void replaceTexts(TestDrawing d, string level, params string[] textsAt)
+        {
+            d.Tools.SendCommand("LV=" + level);
+            d.Manager.CadManager.DeleteTextsInLevels(level);
+            foreach (string t in textsAt)
+            {
+                string[] at = t.Split('@')[1].Split(',');
+                d.Manager.CadManager.CreateText(t.Split('@')[0], new Point(double.Parse(at[0]), double.Parse(at[1])));
+            }
         }
 
         [Fact]
@@ -129,10 +175,20 @@ namespace Bradavex.IM.LongProf.Tests
             TestDrawing d = readAll();
             string projectFile = Path.Combine(d.Folder, "stavba.lpp");
             d.Manager.Write(Output.BranchTable, projectFile);
+            // Znovu po smazání textů křížení: trasy bez křížení, kratší tabulka přepíše celý soubor.
+            d.Manager.CadManager.DeleteTextsInLevels(Levels.Krizeni);
+            d.Manager.GetCrossing();
+            d.Manager.Write(Output.BranchTable, projectFile);
 
             byte[] xls = File.ReadAllBytes(Path.Combine(d.Project.DestinationFolder, "stavba.xls"));
             Assert.Equal(new byte[] { 0x09, 0x04 }, xls.Take(2));
-            Assert.Equal(new byte[] { 0x0A, 0, 0, 0 }, xls.Skip(xls.Length - 4));
+            // záznamy BIFF (typ, délka, data) až po EOF, který soubor končí
+            int at = 0;
+            while (System.BitConverter.ToUInt16(xls, at) != 0x0A)
+            {
+                at += 4 + System.BitConverter.ToUInt16(xls, at + 2);
+            }
+            Assert.Equal(xls.Length, at + 4);
         }
 
         [Fact]

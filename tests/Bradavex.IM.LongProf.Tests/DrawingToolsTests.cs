@@ -143,6 +143,15 @@ namespace Bradavex.IM.LongProf.Tests
             Assert.Contains(texts, t => t.StartsWith("A-PVC 300-90,0 m@"));
             Assert.Contains("A km 0.0400~300~248,40@40.00,0.00", texts);
             Assert.Contains(texts, t => t.StartsWith("10,00 - 40,0@"));
+
+            // Dno zadané hloubkou pod terénem (RT 251,50): 248,50
+            d.Tools.SendCommand("LV=" + Levels.Dno);
+            d.Manager.CadManager.CreateText("-3,00", new Point(40, 0));
+            d.Manager.GetRefractions();
+            d.Manager.GetElevations();
+            d.Tools.SendCommand("LV=" + Levels.Krizeni);
+            d.Tools.WriteSlopeToSituation(Precision.TwoDecimalPlaces);
+            Assert.Contains(d.SavedTexts(Levels.Krizeni), t => t.StartsWith("12,50 - 40,0@"));
         }
 
         [Fact]
