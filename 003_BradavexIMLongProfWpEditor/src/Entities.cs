@@ -90,18 +90,16 @@ namespace Bradavex.IM.LongProf.WpEditor
             {
                 foreach (XmlNode n in doc.SelectNodes("sewer/topology/manhole"))
                 {
-                    double stat = 0;
+                    double stat = double.Parse(n.SelectSingleNode("stationing").InnerText, ciEn);
                     double topElev = 0;
                     double bottElev = 0;
                     XmlNode t = n.SelectSingleNode("pipe_top_level");
                     XmlNode b = n.SelectSingleNode("pipe_bott_level");
                     if (t != null) { topElev = double.Parse(t.InnerText, ciEn); }
                     if (b != null) { bottElev = double.Parse(b.InnerText, ciEn); }
-                    // A manhole without a non-zero bottom level keeps stationing 0, so its top
-                    // level, if any, is added at stationing 0.
+                    // A manhole without a non-zero bottom level gives only its top level, if any.
                     if (bottElev != 0)
                     {
-                        stat = double.Parse(n.SelectSingleNode("stationing").InnerText, ciEn);
                         _longProf.Add(new LongProfileRefraction(stat, bottElev));
                     }
                     // A distinct top level adds a second point at the same stationing, so one
@@ -151,8 +149,10 @@ namespace Bradavex.IM.LongProf.WpEditor
                 slope *= 1000;
                 double[] slopeMinMax = dic.GetSlope(GetDnAtStationing(_longProf[i].Stationing));
                 // Two points at the same stationing give a zero run, so a non-zero rise yields an
-                // infinite slope, which is skipped and never checked against the limits.
-                if (!double.IsInfinity(slope))
+                // infinite slope, which is skipped and never checked against the limits. A
+                // section whose diameter has no limits (or none after the last material change)
+                // is not checked either.
+                if (slopeMinMax != null && !double.IsInfinity(slope))
                 {
                     if (slope < slopeMinMax[0] || slope > slopeMinMax[1])
                     {

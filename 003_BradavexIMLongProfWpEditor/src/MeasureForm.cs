@@ -54,6 +54,8 @@ namespace Bradavex.IM.LongProf.WpEditor
                     // The new-row placeholder is always last, so stopping there takes every
                     // entered row.
                     if (row.IsNewRow) break;
+                    // A row with an empty cell is incomplete and is left out.
+                    if (row.Cells[0].Value == null || row.Cells[1].Value == null) continue;
                     Entry entry = new Entry();
                     entry.Lenght = double.Parse(row.Cells[0].Value.ToString());
                     entry.Value = int.Parse(row.Cells[1].Value.ToString());

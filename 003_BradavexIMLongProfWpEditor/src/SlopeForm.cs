@@ -25,6 +25,8 @@ namespace Bradavex.IM.LongProf.WpEditor
             foreach (DataGridViewRow row in dgv.Rows)
             {
                 if (row.IsNewRow) break;
+                // A row with an empty cell is incomplete and is left out.
+                if (row.Cells[0].Value == null || row.Cells[1].Value == null || row.Cells[2].Value == null) continue;
                 _dic.Add(int.Parse(row.Cells[0].Value.ToString()),
                          double.Parse(row.Cells[1].Value.ToString()),
                          double.Parse(row.Cells[2].Value.ToString()));

@@ -55,8 +55,20 @@ namespace Bradavex.IM.LongProf.Tests
             Seen.Add(text != null ? (string)text.GetValue(form) : message.Length != 0 ? message[0].Text : form.Text);
             Action<Form> answer = answers.Count > 0 ? answers.Dequeue() : (f => f.DialogResult = DialogResult.Cancel);
             // Odpověď až po skončení obsluhy časovače: okno, které odpověď otevře, pak dostane
-            // svou odpověď také.
-            form.BeginInvoke((MethodInvoker)(() => answer(form)));
+            // svou odpověď také. Výjimka obsluhy okna se zapíše a okno se zavře, aby test skončil
+            // neúspěchem a nečekal na zavření.
+            form.BeginInvoke((MethodInvoker)(() =>
+            {
+                try
+                {
+                    answer(form);
+                }
+                catch (Exception ex)
+                {
+                    Seen.Add(ex.Message);
+                    form.Close();
+                }
+            }));
         }
 
         public void Dispose()

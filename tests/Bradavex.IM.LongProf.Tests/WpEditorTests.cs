@@ -82,7 +82,8 @@ namespace Bradavex.IM.LongProf.Tests
         public void LengthsAreSortedAndLongerProfilesTakeLastScale()
         {
             string folder = writeProfiles();
-            using (new Dialogs(byLength(new object[] { 100, 800 }, new object[] { 40, 300 }), Dialogs.Ok))
+            // řádek jen s délkou (bez měřítka) se vynechá
+            using (new Dialogs(byLength(new object[] { 100, 800 }, new object[] { 40, 300 }, new object[] { 60 }), Dialogs.Ok))
             {
                 new Controller(ProjectType.Sewer, folder).SetMeasure();
             }
@@ -93,6 +94,12 @@ namespace Bradavex.IM.LongProf.Tests
         public void SlopesOutsideLimitsAreListed()
         {
             string folder = writeProfiles();
+            // koncová šachta trasy B jen s horní kótou potrubí
+            XmlDocument b = new XmlDocument();
+            b.Load(Path.Combine(folder, "B.sxml"));
+            XmlNode end = b.SelectSingleNode("sewer/topology/manhole[stationing='30.00']");
+            end.RemoveChild(end.SelectSingleNode("pipe_bott_level"));
+            b.Save(Path.Combine(folder, "B.sxml"));
             Controller controller = new Controller(ProjectType.Sewer, folder);
             using (Dialogs dialogs = new Dialogs(slopes(new object[] { 300, 5, 100 }, new object[] { 250, 40, 100 }), Dialogs.Ok))
             {
@@ -110,15 +117,17 @@ namespace Bradavex.IM.LongProf.Tests
         }
 
         [Fact]
-        public void DiameterWithoutLimitsStopsCheckWithError()
+        public void DiameterWithoutLimitsIsNotChecked()
         {
             string folder = writeProfiles();
             Controller controller = new Controller(ProjectType.Sewer, folder);
-            using (new Dialogs(slopes(new object[] { 300, 5, 100 }), Dialogs.Ok))
+            // DN 250 (trasa B, sklon 36,67 ‰) bez mezí; řádek bez maxima se vynechá
+            using (Dialogs dialogs = new Dialogs(slopes(new object[] { 300, 5, 100 }, new object[] { 250, 40 }), Dialogs.Ok))
             {
                 controller.CheckSlope();
+                Assert.Equal("Sklony všech úseků jsou v povolených mezích.  ", dialogs.Seen.Last());
             }
-            Assert.IsType<System.NullReferenceException>(controller.Error);
+            Assert.Null(controller.Error);
         }
 
         [Fact]
