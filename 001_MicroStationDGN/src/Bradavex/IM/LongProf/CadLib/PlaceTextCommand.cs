@@ -29,11 +29,13 @@ namespace Bradavex.IM.LongProf.CadLib
         { }
 
         /// <summary>
-        /// Adds the element created by the last Dynamics call; textElement is null if no dynamics
-        /// ran before the click.
+        /// Adds the element created by the last Dynamics call; a click before any cursor move
+        /// builds it at the clicked point first.
         /// </summary>
         public void DataPoint(ref Point3d Point, View View)
         {
+            if (textElement == null)
+                Dynamics(ref Point, View, MsdDrawingMode.msdDrawingModeTemporary);
             app.ActiveModelReference.AddElement(textElement);
             (textElement as TextElement).Redraw(MsdDrawingMode.msdDrawingModeNormal);
         }

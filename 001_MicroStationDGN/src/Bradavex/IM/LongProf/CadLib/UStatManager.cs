@@ -509,8 +509,8 @@ namespace Bradavex.IM.LongProf.CadLib
         }
 
         /// <summary>
-        /// Attaches at the origin. Only a "Duplicate logical" COM error becomes an application
-        /// error; every other COM error is swallowed.
+        /// Attaches at the origin. A COM error becomes an application error; "Duplicate logical"
+        /// gets its own message.
         /// </summary>
         public void AddAttachment(string file)
         {
@@ -525,6 +525,7 @@ namespace Bradavex.IM.LongProf.CadLib
                 {
                     throw new LongProfAppException("Duplicitní soubor " + file, "Při této operaci nelze připojit soubor, který je již připojen");
                 }
+                throw new LongProfAppException("Soubor " + file + " nelze připojit: " + ex.Message);
             }
         }
 
