@@ -122,8 +122,9 @@ namespace Bradavex.IM.LongProf.UI
             
             if (dr.Length == 0)  // není v tabulce Profily pro vybraný druh
             {
-                // The new id equals the current row count; e.g. with 3 rows the id is 3.
-                profily_id = dt.Rows.Count;
+                // The new id is one above the highest id in use (deleted kinds leave gaps); e.g.
+                // with ids 1 and 2 the id is 3.
+                profily_id = dt.Rows.Count == 0 ? 0 : Convert.ToInt32(dt.Compute("MAX(Profily_ID)", null)) + 1;
                 // záznam v tabulce Profily
                 DataRow drf = dt.NewRow();
                 drf["Profily_ID"] = profily_id;

@@ -208,7 +208,7 @@ namespace Bradavex.IM.LongProf.UI
                 toolTip1.SetToolTip(labLongProf, Program.Project.DestinationFolder + "  ( TYP: " + Program.Project.ProjectType.ToString() + ")");
 
                 // Změny byly ošetřeny
-                Program.Project.Changes &= ~ProjectChanges.DestinationFolder;
+                Program.Project.Changes &= ~(ProjectChanges.DestinationFolder | ProjectChanges.ProjectType);
             }
 
             // nastav viditelnost operací, někde načítané dle souboru
@@ -1352,8 +1352,8 @@ namespace Bradavex.IM.LongProf.UI
                                     Environment.NewLine +
                                     "Není u nich uveden terén. Hloubky jsou označeny ve vrstvě pro upřesnění.",
                                     CommonData.AppName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    // False is returned when some depths lack a terrain. The CSV export then stops
-                    // instead of exporting partly converted data.
+                    // False is returned when some depths lack a terrain or the conversion fails. The
+                    // CSV export then stops instead of exporting partly converted data.
                     return false;
                 }
                 else if (!silent)
@@ -1363,6 +1363,7 @@ namespace Bradavex.IM.LongProf.UI
             catch (LongProfAppException e)
             {
                 Program.ShowErrorForm(e, "Operaci nelze provést.");
+                return false;
             }
             return true;
         }
@@ -1651,13 +1652,14 @@ namespace Bradavex.IM.LongProf.UI
             // byl vytvořen také ke všem zatrženým trasám?
             CheckBranches(branchView.Nodes);
             // Only branches checked in the tree are required to have a DXF. Their names are looked
-            // up as DisplayName plus ".dxf" in the destination folder.
+            // up as Name plus ".dxf" in the destination folder, as the profiles and the import name
+            // them.
             foreach (Branch b in branches)
             {
                 if (!b.WorkUp)
                     continue;
-                if (!File.Exists(Path.Combine(Program.Project.DestinationFolder, b.DisplayName + ".dxf")))
-                    AddBadDxfFile(b.DisplayName);
+                if (!File.Exists(Path.Combine(Program.Project.DestinationFolder, b.Name + ".dxf")))
+                    AddBadDxfFile(b.Name);
             }
             // The content checks run only when no expected file is missing. If any is missing,
             // just the missing names are reported.
@@ -1892,7 +1894,7 @@ namespace Bradavex.IM.LongProf.UI
                         return;
                     }
 
-                    int percentage = (100 / sumCounter) * counter++;
+                    int percentage = 100 * counter++ / sumCounter;
 
                     string dxfName = Path.GetFileName(bName);
                     string message = String.Format("Import DXF: soubor {0} ({1}/{2})", dxfName, counter, sumCounter);
@@ -2241,12 +2243,12 @@ namespace Bradavex.IM.LongProf.UI
             string fileName = (string)((ToolStripMenuItem)sender).Tag;
 
             // A missing file is removed from the list on Yes. Otherwise it is opened, and any file
-            // that fails to open is removed.
+            // that fails to open is removed; cancelling the save prompt keeps it.
             if (!File.Exists(fileName) && MessageBox.Show("Soubor " + fileName + " nebyl nalezen." +
                 "\nOdstranit ho ze seznamu naposledy otevřených souborů?   ", CommonData.AppName, 
                 MessageBoxButtons.YesNoCancel, MessageBoxIcon.Error) == DialogResult.Yes)
                 mruMan.Remove(fileName);
-            else if (!OpenFile(fileName))
+            else if (Save() && !OpenFile(fileName))
                 mruMan.Remove(fileName);
         }
 

@@ -253,6 +253,7 @@ namespace Bradavex.IM.LongProf.UI
             try
             {
                 BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new ProjectBinder();
                 project = (Project)formatter.Deserialize(stream);
             }
             catch (System.Runtime.Serialization.SerializationException sex)
@@ -288,9 +289,26 @@ namespace Bradavex.IM.LongProf.UI
         {
             project.IsDirty = false;
             BinaryFormatter formatter = new BinaryFormatter();
-            Stream stream = new FileStream(Program.projectFile, FileMode.Create, FileAccess.Write, FileShare.None);
-            formatter.Serialize(stream, project);
-            stream.Close();
+            using (Stream stream = new FileStream(Program.projectFile, FileMode.Create, FileAccess.Write, FileShare.None))
+            {
+                formatter.Serialize(stream, project);
+            }
+        }
+
+        /// <summary>
+        /// Soubor projektu smí obsahovat jen projekt a jeho výčty; jiný typ se nenačte.
+        /// </summary>
+        sealed class ProjectBinder : SerializationBinder
+        {
+            static readonly Type[] types = { typeof(Project), typeof(ProjectChanges), typeof(ProjectType), typeof(Operations), typeof(Precision) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = types.FirstOrDefault(t => t.FullName == typeName);
+                if (type == null)
+                    throw new SerializationException("Nepovolený typ v souboru projektu: " + typeName);
+                return type;
+            }
         }
 
         static bool validateProject()

@@ -108,6 +108,7 @@ namespace Bradavex.IM.LongProf.UI {
             if (ofd.ShowDialog() == DialogResult.OK) {
                 tbSituation.Text = ofd.FileName;
             }
+            ofd.Dispose();
         }
 
         private void butDestinationFolder_Click(object sender, EventArgs e) {
@@ -126,6 +127,7 @@ namespace Bradavex.IM.LongProf.UI {
             if (fbd.ShowDialog() == DialogResult.OK) {
                 tbDestinationFolder.Text = fbd.SelectedPath;
             }
+            fbd.Dispose();
         }
 
         private void butActiveSituation_Click(object sender, EventArgs e) {
@@ -170,8 +172,8 @@ namespace Bradavex.IM.LongProf.UI {
                 } else {
                     // The depth is parsed only when the default depth is used; with rbElevNo the
                     // text box is ignored and the stored DefaultDepth keeps its previous value.
+                    double depth = 0;
                     if (rbElevYes.Checked) {
-                        double depth;
                         if (!double.TryParse(tbDepth.Text, out depth)) {
                             MessageBox.Show("Implicitní hloubka je chybně zadána.   ", CommonData.AppName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                             e.Cancel = true;
@@ -181,11 +183,6 @@ namespace Bradavex.IM.LongProf.UI {
                             e.Cancel = true;
                             return;
                         }
-                        // Zero is rejected above, but a negative entry is accepted and stored as
-                        // its absolute value, so "-1,5" and "1,5" save the same depth. Parsing
-                        // uses the current culture, so the decimal separator follows the system
-                        // settings.
-                        Program.Project.DefaultDepth = Math.Abs(depth);
                     }
                     ProjectType projectType = rbSewer.Checked ? ProjectType.Sewer : ProjectType.Water;
 
@@ -223,9 +220,12 @@ namespace Bradavex.IM.LongProf.UI {
                         }
                     }
 
-                    // Nothing is written to Program.Project until every check has passed, except
-                    // DefaultDepth, which is set earlier; a failed file check therefore can still
-                    // leave a new depth saved.
+                    // Nothing is written to Program.Project until every check has passed. Zero depth
+                    // is rejected above, but a negative entry is accepted and stored as its absolute
+                    // value, so "-1,5" and "1,5" save the same depth. Parsing uses the current
+                    // culture, so the decimal separator follows the system settings.
+                    if (rbElevYes.Checked)
+                        Program.Project.DefaultDepth = Math.Abs(depth);
                     Program.Project.Situation = tbSituation.Text;
                     Program.Project.DestinationFolder = tbDestinationFolder.Text;
                     Program.Project.ProjectType = projectType;

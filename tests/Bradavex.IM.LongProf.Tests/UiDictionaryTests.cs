@@ -30,6 +30,9 @@ namespace Bradavex.IM.LongProf.Tests
             {
                 File.Copy(file, Path.Combine(d.Folder, Path.GetFileName(file)));
             }
+            // druh křížení zatím bez sady profilů
+            string krizeni = Path.Combine(d.Folder, "krizeni.xml");
+            File.WriteAllText(krizeni, File.ReadAllText(krizeni).Replace("</Crossings>", "<Druh><Zkratka>KA</Zkratka><Název>Kanalizace</Název></Druh></Crossings>"));
             Properties.FilesBesideProgram();
             Properties.TemplateFolder(d.Folder);
             using (MainWindow w = new MainWindow())
@@ -43,13 +46,16 @@ namespace Bradavex.IM.LongProf.Tests
                 {
                     w.Click("miDicAgriEditor");
                 }
+                // smazání prvního druhu, pak nová sada profilů pro druh KA
                 using (new Dialogs(f =>
                 {
                     DataGridView grid = Dialogs.Find<DataGridView>(f, "dataGridView1");
+                    grid.CurrentCell = grid.Rows[0].Cells[0];
+                    item(f, "toolStrip", "butDelete").PerformClick();
                     grid.CurrentCell = grid.Rows[1].Cells[0];
                     item(f, "ProfileToolStrip", "butAddProfile").PerformClick();
                     f.Close();
-                }, f =>
+                }, f => f.DialogResult = DialogResult.Yes, f =>
                 {
                     Dialogs.Find<TextBox>(f, "tbDn").Text = "150";
                     Dialogs.Click("butOK")(f);
@@ -69,7 +75,9 @@ namespace Bradavex.IM.LongProf.Tests
             Assert.Equal("Trvalý travní porost", agri.SelectSingleNode("Agricultures/Druh[Zkratka='L']/Název").InnerText);
             XmlDocument cross = new XmlDocument();
             cross.Load(Path.Combine(d.Folder, "krizeni.xml"));
-            Assert.Equal(new[] { "100", "150" }, cross.SelectNodes("Crossings/Druh[Zkratka='VO']/Profily/Profil/DN").Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal(new[] { "VO", "KA" }, cross.SelectNodes("Crossings/Druh/Zkratka").Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal(new[] { "100" }, cross.SelectNodes("Crossings/Druh[Zkratka='VO']/Profily/Profil/DN").Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal(new[] { "0", "150" }, cross.SelectNodes("Crossings/Druh[Zkratka='KA']/Profily/Profil/DN").Cast<XmlNode>().Select(n => n.InnerText));
         }
 
         [Fact]

@@ -102,12 +102,19 @@ namespace Bradavex.IM.LongProf.Tests
             using (MainWindow w = new MainWindow())
             {
                 TestDrawing d = w.OpenDrawing();
-                foreach (string name in new[] { "A", "B", "C" })
+                // trasa C-01 se zobrazuje jako C-1, její soubory nesou jméno C-01
+                d.Tools.SendCommand("LV=" + Levels.TrasaOzn);
+                d.Manager.CadManager.DeleteTextsInLevels(Levels.TrasaOzn);
+                d.Manager.CadManager.CreateText("A", new Point(80, 30));
+                d.Manager.CadManager.CreateText("B", new Point(40, -30));
+                d.Manager.CadManager.CreateText("C-01", new Point(40, 45));
+                foreach (string name in new[] { "A", "B", "C-01" })
                 {
                     File.WriteAllText(Path.Combine(d.Project.DestinationFolder, name + ".dxf"),
                         File.ReadAllText(Path.Combine(TestDrawing.Root, "tests", "Bradavex.IM.LongProf.Tests", "Data", "A.dxf")).Replace("\nA\n", "\n" + name + "\n"));
                 }
-                File.WriteAllText(Path.Combine(d.Project.DestinationFolder, "C.dxf"), "chybný soubor");
+                string c = File.ReadAllText(Path.Combine(d.Project.DestinationFolder, "C-01.dxf"));
+                File.WriteAllText(Path.Combine(d.Project.DestinationFolder, "C-01.dxf"), "chybný soubor");
                 w.Click("butGet");
 
                 using (Dialogs dialogs = new Dialogs(Dialogs.Ok))
@@ -116,7 +123,14 @@ namespace Bradavex.IM.LongProf.Tests
                     Assert.Equal("Kontola DXF souborů byla dokončena.   " + Environment.NewLine + "Některé soubory jsou chybně převedeny.", dialogs.Seen[0]);
                 }
 
-                File.Delete(Path.Combine(d.Project.DestinationFolder, "C.dxf"));
+                File.WriteAllText(Path.Combine(d.Project.DestinationFolder, "C-01.dxf"), c);
+                using (Dialogs dialogs = new Dialogs(Dialogs.Ok))
+                {
+                    w.Click("miCheckDxf");
+                    Assert.Equal("Kontola DXF souborů byla dokončena.   \nSoubory jsou převedeny správně.  ", dialogs.Seen[0]);
+                }
+
+                File.Delete(Path.Combine(d.Project.DestinationFolder, "C-01.dxf"));
                 w.Get<TreeView>("branchView").Nodes[1].Checked = false;
                 using (Dialogs dialogs = new Dialogs(Dialogs.Ok))
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Bradavex.IM.LongProf.Common;
 using Bradavex.IM.LongProf.Core;
@@ -115,6 +116,14 @@ namespace Bradavex.IM.LongProf.Tests
             Assert.Equal(Color.Red, situation);
             Assert.Null(Program.ProjectFile);
             Assert.Null(Program.Project.Situation);
+
+            // soubor, který místo projektu obsahuje jiný objekt, se neotevře
+            using (Stream stream = File.Create(file))
+            {
+                new BinaryFormatter().Serialize(stream, new Version(1, 2));
+            }
+            var ex = Assert.Throws<LongProfAppException>(() => Program.ReadFile(file));
+            Assert.Equal("Soubor nelze otevřít. Pravděpodobně byl vytvořen ve starší verzi programu.", ex.MainMessage);
         }
 
         [Fact]
