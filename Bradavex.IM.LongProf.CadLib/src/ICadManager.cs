@@ -42,7 +42,7 @@ namespace Bradavex.IM.LongProf.CadLib
 
         Text[] GetTextsByLevelName(string levelName);
 
-        Point[] GetCicleByLevelName(string p);
+        Point[] GetCicleByLevelName(string levelName);
 
         /// <summary>
         /// Overload on three bare points, with no element in the drawing needed.

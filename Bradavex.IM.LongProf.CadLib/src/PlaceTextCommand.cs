@@ -37,14 +37,14 @@ namespace Bradavex.IM.LongProf.CadLib
             if (textElement == null)
                 Dynamics(ref Point, View, MsdDrawingMode.msdDrawingModeTemporary);
             app.ActiveModelReference.AddElement(textElement);
-            (textElement as TextElement).Redraw(MsdDrawingMode.msdDrawingModeNormal);
+            textElement.Redraw(MsdDrawingMode.msdDrawingModeNormal);
         }
 
         public void Dynamics(ref Point3d Point, View View, MsdDrawingMode DrawMode)
         {
             Matrix3d matrix = app.Matrix3dIdentity();
             textElement = app.CreateTextElement1(null, text, ref Point, ref matrix);
-            (textElement as TextElement).Redraw(DrawMode);
+            textElement.Redraw(DrawMode);
         }
 
         public void Keyin(string Keyin)

@@ -15,8 +15,7 @@ namespace Bradavex.IM.LongProf.CadLib
 
         public string TestUstat()
         {
-            object obj = new MicroStationDGN.Application();
-            return (obj as MicroStationDGN.Application).ActiveDesignFile.Name;
+            return new MicroStationDGN.Application().ActiveDesignFile.Name;
         }
 
         /// <summary>
@@ -553,7 +552,7 @@ namespace Bradavex.IM.LongProf.CadLib
             {
                 if (enumerator.Current.IsLineElement)
                 {
-                    foreach (MicroStationDGN.Point3d pt in (MicroStationDGN.Point3d[])enumerator.Current.AsLineElement.GetVertices())
+                    foreach (MicroStationDGN.Point3d pt in enumerator.Current.AsLineElement.GetVertices())
                     {
                         ptA.X = Math.Min(ptA.X, pt.X);
                         ptA.Y = Math.Max(ptA.Y, pt.Y);
@@ -882,7 +881,7 @@ namespace Bradavex.IM.LongProf.CadLib
 
         private MicroStationDGN.Point3d[] getVertices(MicroStationDGN.LineElement line)
         {
-            return (MicroStationDGN.Point3d[])line.AsVertexList.GetVertices();
+            return line.AsVertexList.GetVertices();
         }
     }
 }
