@@ -19,7 +19,7 @@ namespace Bradavex.IM.LongProf.Core
         private ICadManager cadman;
 
         public event EventHandler CadReset;
-        private Properties.Settings settings = Bradavex.IM.LongProf.Core.Properties.Settings.Default;
+        private Properties.Settings settings = Properties.Settings.Default;
 
         private static CultureInfo ci = new CultureInfo("EN-us");
 
@@ -63,13 +63,13 @@ namespace Bradavex.IM.LongProf.Core
             switch (position)
             {
                 case TextPosition.Anywhere:
-                    return checkTextPlacement2(textLevelName, trasaLevelName);
+                    return checkTextPlacementOnLines(textLevelName, trasaLevelName);
                 case TextPosition.AnyRefraction:
-                    return checkTextPlacement1(textLevelName, trasaLevelName);
+                    return checkTextPlacementAtRefractions(textLevelName, trasaLevelName);
                 case TextPosition.OnlyAtStart:
-                    return checkTextPlacement3(textLevelName, trasaLevelName);
+                    return checkTextPlacementAtStart(textLevelName, trasaLevelName);
                 case TextPosition.OnlyAtEnd:
-                    return checkTextPlacement4(textLevelName, trasaLevelName);
+                    return checkTextPlacementAtEnd(textLevelName, trasaLevelName);
                 default:
                     return 0;
             }
@@ -79,7 +79,7 @@ namespace Bradavex.IM.LongProf.Core
         /// Matches a text only when its origin equals a vertex of some route line exactly, with no
         /// tolerance; every unmatched text gets an error tag and is counted.
         /// </summary>
-        private int checkTextPlacement1(string textLevelName, string trasaLevelName)
+        private int checkTextPlacementAtRefractions(string textLevelName, string trasaLevelName)
         {
             Line[] trs = cadman.GetLinesByLevelName(trasaLevelName);
             Text[] txts = cadman.GetTextsByLevelName(textLevelName);
@@ -123,7 +123,7 @@ namespace Bradavex.IM.LongProf.Core
         /// Accepts a text whose origin lies anywhere on a route line as judged by PointIsInLine;
         /// returns the count of tagged texts.
         /// </summary>
-        private int checkTextPlacement2(string textLevelName, string trasaLevelName)
+        private int checkTextPlacementOnLines(string textLevelName, string trasaLevelName)
         {
             Line[] trs = cadman.GetLinesByLevelName(trasaLevelName);
             Text[] txts = cadman.GetTextsByLevelName(textLevelName);
@@ -155,7 +155,7 @@ namespace Bradavex.IM.LongProf.Core
             return result;
         }
 
-        private int checkTextPlacement3(string textLevelName, string trasaLevelName)
+        private int checkTextPlacementAtStart(string textLevelName, string trasaLevelName)
         {
             Line[] trs = cadman.GetLinesByLevelName(trasaLevelName);
             Text[] txts = cadman.GetTextsByLevelName(textLevelName);
@@ -187,7 +187,7 @@ namespace Bradavex.IM.LongProf.Core
             return result;
         }
 
-        private int checkTextPlacement4(string textLevelName, string trasaLevelName)
+        private int checkTextPlacementAtEnd(string textLevelName, string trasaLevelName)
         {
             Line[] trs = cadman.GetLinesByLevelName(trasaLevelName);
             Text[] txts = cadman.GetTextsByLevelName(textLevelName);
@@ -234,9 +234,9 @@ namespace Bradavex.IM.LongProf.Core
                     // nekontroluje se
                     return 0;
                 case TextPosition.OnlyAtStart:
-                    return checkIfLineHasText1(textLevelName, lineLevelName);
+                    return checkIfLineHasTextAtStart(textLevelName, lineLevelName);
                 case TextPosition.OnlyAtEnd:
-                    return checkIfLineHasText2(textLevelName, lineLevelName);
+                    return checkIfLineHasTextAtEnd(textLevelName, lineLevelName);
                 default:
                     return 0;
             }
@@ -246,7 +246,7 @@ namespace Bradavex.IM.LongProf.Core
         /// Works from the lines side: every line whose start point carries no text gets an error
         /// tag at that point.
         /// </summary>
-        private int checkIfLineHasText1(string textLevelName, string lineLevelName)
+        private int checkIfLineHasTextAtStart(string textLevelName, string lineLevelName)
         {
             Line[] lns = cadman.GetLinesByLevelName(lineLevelName);
             bool[] check = new bool[lns.Length];
@@ -277,7 +277,7 @@ namespace Bradavex.IM.LongProf.Core
             return result;
         }
 
-        private int checkIfLineHasText2(string textLevelName, string lineLevelName)
+        private int checkIfLineHasTextAtEnd(string textLevelName, string lineLevelName)
         {
             Line[] lns = cadman.GetLinesByLevelName(lineLevelName);
             bool[] check = new bool[lns.Length];
@@ -491,7 +491,7 @@ namespace Bradavex.IM.LongProf.Core
 
             foreach (Line l in suppliesLines)
             {
-                cadman.CreateText("PX~" + material + "~" + dn, l.EndPoint);
+                cadman.CreateText("PX" + settings.separatorStr + material + settings.separatorStr + dn, l.EndPoint);
             }
         }
 
@@ -572,9 +572,9 @@ namespace Bradavex.IM.LongProf.Core
                     string km = (b.TrunkRefraction.Stationing * 0.001).ToString("0.0000", ci);
                     // Expects a DN string holding at least one underscore and takes the part after
                     // the first one; without an underscore the index throws.
-                    string dn = b.Trunk.DnAtIndex(b.TrunkRefractionIndex).Split('_')[1];
+                    string dn = b.Trunk.DnAtIndex(b.TrunkRefractionIndex).Split(settings.separatorMat)[1];
                     string dno = b.TrunkRefraction.ElevBottom;
-                    cadman.CreateText((name + " km " + km + "~" + dn + "~" + dno), b.FirstRefraction.Point);
+                    cadman.CreateText(name + " km " + km + settings.separatorStr + dn + settings.separatorStr + dno, b.FirstRefraction.Point);
                 }
             }
         }
@@ -696,9 +696,6 @@ namespace Bradavex.IM.LongProf.Core
 
         public void SuppliesExportToXls(string fileName)
         {
-            // globalization
-            CultureInfo ci = new CultureInfo("cs-CZ");
-
             var stream = new FileStream(fileName, FileMode.Create);
             var writer = new ExcelWriter(stream);
             writer.BeginWrite();
@@ -799,8 +796,7 @@ namespace Bradavex.IM.LongProf.Core
 
         public void GetAttachmentBounds(int index, out double AX, out double AY, out double BX, out double BY)
         {
-            Point A = new Point();
-            Point B = new Point();
+            Point A, B;
             cadman.GetAttachmentBounds(index, out A, out B);
 
             AX = A.X;
@@ -822,8 +818,8 @@ namespace Bradavex.IM.LongProf.Core
 
         public void PlaceRectangle(double Ax, double Ay, double Bx, double By)
         {
-            Bradavex.IM.LongProf.CadLib.Point A = new Point(Ax, Ay);
-            Bradavex.IM.LongProf.CadLib.Point B = new Point(Bx, By);
+            Point A = new Point(Ax, Ay);
+            Point B = new Point(Bx, By);
             cadman.SendCommand("PLACE BLOCK ICON");
             cadman.SendDataPoint(A);
             cadman.SendDataPoint(B);
@@ -831,8 +827,8 @@ namespace Bradavex.IM.LongProf.Core
 
         public void FenceDeleteOverlap(double Ax, double Ay, double Bx, double By)
         {
-            Bradavex.IM.LongProf.CadLib.Point A = new Point(Ax, Ay);
-            Bradavex.IM.LongProf.CadLib.Point B = new Point(Bx, By);
+            Point A = new Point(Ax, Ay);
+            Point B = new Point(Bx, By);
             cadman.SendCommand("PLACE FENCE BLOCK");
             cadman.SendDataPoint(A);
             cadman.SendDataPoint(B);
