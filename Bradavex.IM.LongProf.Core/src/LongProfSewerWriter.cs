@@ -13,7 +13,7 @@ namespace Bradavex.IM.LongProf.Core
     /// </summary>
     public class LongProfSewerWriter : LongProfWriter
     {
-        String infowMark = "(Q)";
+        String inflowMark = "(Q)";
 
         public LongProfSewerWriter(Branch branch, Project project, Dictionary<String, String> crossDic
                                             , Dictionary<String, String> materialDic, Dictionary<String, String> agriDic)
@@ -41,8 +41,7 @@ namespace Bradavex.IM.LongProf.Core
                 }
                 else
                 {
-                    XmlNode node01 = createManhole(refrac);
-                    topology.AppendChild(node01);
+                    topology.AppendChild(createManhole(refrac));
                 }
             }
         }
@@ -137,7 +136,7 @@ namespace Bradavex.IM.LongProf.Core
             }
             
             XmlElement angle = doc.CreateElement("angle");
-            angle.InnerText = FormatNumber1((double)r.Angle);
+            angle.InnerText = FormatNumber1(r.Angle);
             manhole.AppendChild(angle);
 
             // A name with the invisible prefix gets zero margins and is never treated as atypical,
@@ -248,7 +247,7 @@ namespace Bradavex.IM.LongProf.Core
                 XmlElement conn = doc.CreateElement("connection");
 
                 XmlElement nameConn = doc.CreateElement("name");
-                nameConn.InnerText = infowMark;
+                nameConn.InnerText = inflowMark;
                 conn.AppendChild(nameConn);
 
                 XmlElement levelBottom = doc.CreateElement("bottom_level");

@@ -69,86 +69,86 @@ namespace Bradavex.IM.LongProf.Core
                 // The prefixes are checked in order, so longer prefixes must stay above the
                 // shorter ones they begin with. For example, "HPK" has to be tested before "HP",
                 // and "ŠK" before "K". A name that matches no prefix stops the export.
-                String[] pom = new String[2];
+                String[] objectType = new String[2];
                 if (hydrName.StartsWith("HPK"))
                 {
-                    pom[0] = "HYDRANT PODZEMNÍ - KALNÍK";
-                    pom[1] = "8";
+                    objectType[0] = "HYDRANT PODZEMNÍ - KALNÍK";
+                    objectType[1] = "8";
                 }
                 else if (hydrName.StartsWith("HNV"))
                 {
-                    pom[0] = "HYDRANT NADZEMNÍ - VZDUŠNÍK";
-                    pom[1] = "9";
+                    objectType[0] = "HYDRANT NADZEMNÍ - VZDUŠNÍK";
+                    objectType[1] = "9";
                 }
                 else if (hydrName.StartsWith("HPV"))
                 {
-                    pom[0] = "HYDRANT PODZEMNÍ - VZDUŠNÍK";
-                    pom[1] = "17";
+                    objectType[0] = "HYDRANT PODZEMNÍ - VZDUŠNÍK";
+                    objectType[1] = "17";
                 }
                 else if (hydrName.StartsWith("HNK"))
                 {
-                    pom[0] = "HYDRANT NADZEMNÍ - KALNÍK";
-                    pom[1] = "18";
+                    objectType[0] = "HYDRANT NADZEMNÍ - KALNÍK";
+                    objectType[1] = "18";
                 }
                 else if (hydrName.StartsWith("HN"))
                 {
-                    pom[0] = "HYDRANT NADZEMNÍ";
-                    pom[1] = "7";
+                    objectType[0] = "HYDRANT NADZEMNÍ";
+                    objectType[1] = "7";
                 }
                 else if (hydrName.StartsWith("HP"))
                 {
-                    pom[0] = "HYDRANT PODZEMNÍ";
-                    pom[1] = "6";
+                    objectType[0] = "HYDRANT PODZEMNÍ";
+                    objectType[1] = "6";
                 }
                 else if (hydrName.StartsWith("AŠ"))
                 {
-                    pom[0] = "ARMATURNÍ ŠACHTA";
-                    pom[1] = "11";
+                    objectType[0] = "ARMATURNÍ ŠACHTA";
+                    objectType[1] = "11";
                 }
                 else if (hydrName.StartsWith("VŠ"))
                 {
-                    pom[0] = "VODOMĚRNÁ ŠACHTA";
-                    pom[1] = "11";
+                    objectType[0] = "VODOMĚRNÁ ŠACHTA";
+                    objectType[1] = "11";
                 }
                 else if (hydrName.StartsWith("ŠK"))
                 {
-                    pom[0] = "ŠACHTA KALNÍKOVÁ";
-                    pom[1] = "12";
+                    objectType[0] = "ŠACHTA KALNÍKOVÁ";
+                    objectType[1] = "12";
                 }
                 else if (hydrName.StartsWith("ŠV"))
                 {
-                    pom[0] = "ŠACHTA VZDUŠNÍKOVÁ";
-                    pom[1] = "13";
+                    objectType[0] = "ŠACHTA VZDUŠNÍKOVÁ";
+                    objectType[1] = "13";
                 }
                 else if (hydrName.StartsWith("KB"))
                 {
-                    pom[0] = "KOTEVNÍ BLOK";
-                    pom[1] = "14";
+                    objectType[0] = "KOTEVNÍ BLOK";
+                    objectType[1] = "14";
                 }
                 else if (hydrName.StartsWith("PS"))
                 {
-                    pom[0] = "PROPLACHOVACÍ SOUPRAVA";
-                    pom[1] = "15";
+                    objectType[0] = "PROPLACHOVACÍ SOUPRAVA";
+                    objectType[1] = "15";
                 }
                 else if (hydrName.StartsWith("ŠZ"))
                 {
-                    pom[0] = "ŠOUPÁTKO";
-                    pom[1] = "16";
+                    objectType[0] = "ŠOUPÁTKO";
+                    objectType[1] = "16";
                 }
                 else if (hydrName.StartsWith("VS"))
                 {
-                    pom[0] = "VÝTOKOVÝ STOJAN";
-                    pom[1] = "10";
+                    objectType[0] = "VÝTOKOVÝ STOJAN";
+                    objectType[1] = "10";
                 }
                 else if (hydrName.StartsWith("K"))
                 {
-                    pom[0] = "KALNÍK";
-                    pom[1] = "15";
+                    objectType[0] = "KALNÍK";
+                    objectType[1] = "15";
                 }
                 else if (hydrName.StartsWith("V"))
                 {
-                    pom[0] = "VZDUŠNÍK";
-                    pom[1] = "19";
+                    objectType[0] = "VZDUŠNÍK";
+                    objectType[1] = "19";
                 }
                 else
                 {
@@ -156,12 +156,12 @@ namespace Bradavex.IM.LongProf.Core
                 }
 
                 XmlElement type = doc.CreateElement("type");
-                type.InnerText = pom[1];
+                type.InnerText = objectType[1];
 
                 XmlElement name = doc.CreateElement("name");
                 if (hydreg)
                 {
-                    name.InnerText = pom[0] + " " + hydrName;
+                    name.InnerText = objectType[0] + " " + hydrName;
                 }
                 else
                 {
@@ -213,7 +213,7 @@ namespace Bradavex.IM.LongProf.Core
                 refraction.AppendChild(name);
 
                 XmlElement angle = doc.CreateElement("angle");
-                angle.InnerText = FormatNumber1((double)r.Angle);
+                angle.InnerText = FormatNumber1(r.Angle);
                 refraction.AppendChild(angle);
             }
             

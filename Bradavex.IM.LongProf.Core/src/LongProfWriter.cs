@@ -57,7 +57,7 @@ namespace Bradavex.IM.LongProf.Core
 
         private char sepDash = '-';
 
-        private char sepComma = ';';
+        private char sepSemicolon = ';';
 
         #endregion Data Members
 
@@ -87,35 +87,30 @@ namespace Bradavex.IM.LongProf.Core
         /// </summary>
         protected void writeCommon()
         {
-            XmlNode child = this.template.FirstChild;
-            XmlNode node2 = this.doc.ImportNode(child, true);
-            this.doc.AppendChild(node2);
-            XmlNode nextSibling = child.NextSibling;
-            XmlNode node4 = this.doc.ImportNode(nextSibling, true);
-            this.doc.AppendChild(node4);
-            XmlDocumentType documentType = this.template.DocumentType;
+            XmlNode declaration = this.template.FirstChild;
+            this.doc.AppendChild(this.doc.ImportNode(declaration, true));
+            this.doc.AppendChild(this.doc.ImportNode(declaration.NextSibling, true));
 
-            XmlElement newChild = this.doc.CreateElement(this.docElementName);
-            this.doc.AppendChild(newChild);
+            XmlElement root = this.doc.CreateElement(this.docElementName);
+            this.doc.AppendChild(root);
 
-            XmlElement element2 = this.doc.CreateElement("topology");
-            newChild.AppendChild(element2);
+            root.AppendChild(this.doc.CreateElement("topology"));
 
             if (!project.UseAlternateTemplate)
             {
-                this.createTemplate(newChild, this.template);
+                this.createTemplate(root, this.template);
                 return;
             }
 
             if ((this.branch.Trunk == null) || this.branch.Trunk.IsExistingOrPerspective)
             {
-                this.createTemplate(newChild, this.template);
+                this.createTemplate(root, this.template);
                 return;
             }
 
             XmlDocument curTemplate = new XmlDocument();
             curTemplate.Load(project.AlternateTemplate);
-            this.createTemplate(newChild, curTemplate);
+            this.createTemplate(root, curTemplate);
         }
 
         /// <summary>
@@ -446,15 +441,15 @@ namespace Bradavex.IM.LongProf.Core
         private XmlNode createAgriculture(TextInfo agri)
         {
 
-            XmlElement tratTez = this.doc.CreateElement("agriculture_type");
-            XmlElement stationingTratTez = this.doc.CreateElement("stationing");
-            stationingTratTez.InnerText = FormatNumberBySet(project.Precision, agri.Stationing);
-            tratTez.AppendChild(stationingTratTez);
-            XmlElement tratTezName = this.doc.CreateElement("name");
-            tratTezName.InnerText = this.FindInDictionary(agriDic, agri.Value, "Kultury");
-            tratTez.AppendChild(tratTezName);
+            XmlElement agriculture = this.doc.CreateElement("agriculture_type");
+            XmlElement stationing = this.doc.CreateElement("stationing");
+            stationing.InnerText = FormatNumberBySet(project.Precision, agri.Stationing);
+            agriculture.AppendChild(stationing);
+            XmlElement name = this.doc.CreateElement("name");
+            name.InnerText = this.FindInDictionary(agriDic, agri.Value, "Kultury");
+            agriculture.AppendChild(name);
 
-            return tratTez;
+            return agriculture;
         }
 
         private void writeCadasters()
@@ -470,14 +465,14 @@ namespace Bradavex.IM.LongProf.Core
 
         private XmlNode createCadaster(double stat, string cadasterName)
         {
-            XmlElement d = this.doc.CreateElement("cadaster_type");
-            XmlElement stationingTratTez = this.doc.CreateElement("stationing");
-            stationingTratTez.InnerText = FormatNumberBySet(project.Precision, stat);
-            d.AppendChild(stationingTratTez);
-            XmlElement nametb = this.doc.CreateElement("name");
-            nametb.InnerText = cadasterName;
-            d.AppendChild(nametb);
-            return d;
+            XmlElement cadaster = this.doc.CreateElement("cadaster_type");
+            XmlElement stationing = this.doc.CreateElement("stationing");
+            stationing.InnerText = FormatNumberBySet(project.Precision, stat);
+            cadaster.AppendChild(stationing);
+            XmlElement name = this.doc.CreateElement("name");
+            name.InnerText = cadasterName;
+            cadaster.AppendChild(name);
+            return cadaster;
         }
 
         internal void WriteTable(LongProfTable table)
@@ -551,7 +546,8 @@ namespace Bradavex.IM.LongProf.Core
         }
 
         /// <summary>
-        /// Counts crossings per code, using the part before '~', into "CROSS_"-prefixed columns.
+        /// Counts crossings per code, using the part before the separator, into "CROSS_"-prefixed
+        /// columns.
         /// This method does not guard against a null array.
         /// </summary>
         private void fillCrossingTable(TextInfo[] textInfos, LongProfTable table, List<LongProfTableCell> row)
@@ -559,7 +555,7 @@ namespace Bradavex.IM.LongProf.Core
             var dic = new Dictionary<string, int>();
             foreach (var textInfo in textInfos)
             {
-                var splits = textInfo.Value.Split('~');
+                var splits = textInfo.Value.Split(Properties.Settings.Default.separator);
                 var key = "CROSS_" + splits[0];
                 if (dic.ContainsKey(key))
                 {
@@ -573,7 +569,7 @@ namespace Bradavex.IM.LongProf.Core
 
             foreach (var kvp in dic)
             {
-                row.Add(new LongProfTableCell(table.GetColumnIndex(kvp.Key), (double)kvp.Value));
+                row.Add(new LongProfTableCell(table.GetColumnIndex(kvp.Key), kvp.Value));
             }
         }
 
@@ -729,7 +725,7 @@ namespace Bradavex.IM.LongProf.Core
 
                     var stat = TextParser.ParseDouble(splits[2], "Chránička");
                     info.Description = this.AppendDescription(info.Description, name + this.sepDash + "DN " + splits[1] + this.sepDash + stat.ToString("0.0 m"));
-                    name = "CHr. " + name + this.sepComma + splits[1];
+                    name = "CHr. " + name + this.sepSemicolon + splits[1];
                     if (!RecapProtectPipe.ContainsKey(name))
                     {
                         RecapProtectPipe.Add(name, stat);
@@ -845,7 +841,7 @@ namespace Bradavex.IM.LongProf.Core
                         var textLength = r.Stationing - lastNoteStat;
                         // The recap key replaces "-DN" with ";" so the material and DN fall in
                         // separate CSV columns.
-                        var key = r.Description.Replace(this.sepDash + "DN", new String(this.sepComma, 1));
+                        var key = r.Description.Replace(this.sepDash + "DN", new String(this.sepSemicolon, 1));
                         r.Description += " - ";
                         r.Description += textLength.ToString("0.0");
                         r.Description += " m";
@@ -970,10 +966,9 @@ namespace Bradavex.IM.LongProf.Core
 
         private void createTemplate(XmlElement docElement, XmlDocument curTemplate)
         {
-            XmlNode template = curTemplate.SelectSingleNode(this.docElementName + "/design_settings");
-            XmlNode node2 = this.doc.ImportNode(template, true);
-            docElement.AppendChild(node2);
-            node2.SelectSingleNode("title/labelt").InnerText = branch.DisplayName;
+            XmlNode designSettings = this.doc.ImportNode(curTemplate.SelectSingleNode(this.docElementName + "/design_settings"), true);
+            docElement.AppendChild(designSettings);
+            designSettings.SelectSingleNode("title/labelt").InnerText = branch.DisplayName;
         }
 
         protected XmlElement CreateXmlElement(string name, string value)
@@ -1020,26 +1015,26 @@ namespace Bradavex.IM.LongProf.Core
                 this.materials = new XmlDocument();
                 this.materials.Load(project.DictionaryOfMaterial);
             }
-            XmlNodeList templates = this.materials.SelectNodes("Material/Druh");
+            XmlNodeList kinds = this.materials.SelectNodes("Material/Druh");
 
-            XmlNode click = null;
+            XmlNode material = null;
 
 
-            foreach (XmlNode t in templates)
+            foreach (XmlNode t in kinds)
             {
                 if (t.FirstChild.InnerText == value)
                 {
-                    click = t;
+                    material = t;
                     break;
                 }
             }
 
-            if (click == null)
+            if (material == null)
             {
                 throw new LongProfAppException("Zkratka " + value + " nebyla ve slovníku nalezena");
             }
 
-            return click;
+            return material;
         }
 
         abstract protected void WriteRefraction();
