@@ -224,22 +224,22 @@ namespace Bradavex.IM.LongProf.Core
         /// <param name="precision"></param>
         public void GetSectionDescribtion(Precision precision)
         {
-            double tempStat = 0;
-            double tempElev = 0;
-            double presTempElev = tempElev;
-            double secTempElev = tempElev;
+            double startStat = 0;
+            double startElev = 0;
+            double endElev = 0;
+            double endStat = 0;
 
-            // Number of decimals used when rounding stationings: dm gives 1, cm gives 2, anything
-            // else 0.
-            int ph = 0;
+            // Number of decimals used when rounding stationings: OneDecimalPlace gives 1,
+            // TwoDecimalPlaces gives 2, anything else 0.
+            int decimals = 0;
 
             switch (precision)
             {
                 case Precision.OneDecimalPlace:
-                    ph = 1;
+                    decimals = 1;
                     break;
                 case Precision.TwoDecimalPlaces:
-                    ph = 2;
+                    decimals = 2;
                     break;
                 default:
                     break;
@@ -258,29 +258,28 @@ namespace Bradavex.IM.LongProf.Core
 
             for (int i = 0; i < pipeRefractions.Count - 1; i++)
             {
-                tempStat = pipeRefractions[i].Stationing;
+                startStat = pipeRefractions[i].Stationing;
 
-                // Despite the name, this holds the end stationing of the section; it becomes the
-                // first element of each section entry.
-                secTempElev = pipeRefractions[i + 1].Stationing;
+                // The end stationing of the section is the first element of each section entry.
+                endStat = pipeRefractions[i + 1].Stationing;
 
-                tempElev = pipeRefractions[i].ElevTop != null
+                startElev = pipeRefractions[i].ElevTop != null
                     ? TextParser.ParseDouble(pipeRefractions[i].ElevTop)
                     : TextParser.ParseDouble(pipeRefractions[i].ElevBottom);
                 // A negative elevation is a depth below terrain, as in the interpolation.
-                if (tempElev < 0)
-                    tempElev = reletiveDepthToAbsolute(Array.IndexOf(refractions, pipeRefractions[i]), tempElev);
+                if (startElev < 0)
+                    startElev = reletiveDepthToAbsolute(Array.IndexOf(refractions, pipeRefractions[i]), startElev);
 
                 // Start uses top elevation first and end uses bottom elevation first, matching the
                 // interpolation order.
-                presTempElev = pipeRefractions[i + 1].ElevBottom != null
+                endElev = pipeRefractions[i + 1].ElevBottom != null
                     ? TextParser.ParseDouble(pipeRefractions[i + 1].ElevBottom)
                     : TextParser.ParseDouble(pipeRefractions[i + 1].ElevTop);
-                if (presTempElev < 0)
-                    presTempElev = reletiveDepthToAbsolute(Array.IndexOf(refractions, pipeRefractions[i + 1]), presTempElev);
+                if (endElev < 0)
+                    endElev = reletiveDepthToAbsolute(Array.IndexOf(refractions, pipeRefractions[i + 1]), endElev);
 
                 sections.Add(new double[]{
-                    secTempElev, (presTempElev - tempElev) / (Math.Round(secTempElev, ph) - (Math.Round(tempStat,ph)))});
+                    endStat, (endElev - startElev) / (Math.Round(endStat, decimals) - (Math.Round(startStat,decimals)))});
             }
 
             // Each refraction gets the slope of the first section ending beyond it, and the
@@ -296,7 +295,7 @@ namespace Bradavex.IM.LongProf.Core
 
                 this.refractions[i].NextSectionSlope = sections[index][1];
                 this.refractions[i].NextSectionLenght =
-                    Math.Round(this.refractions[i + 1].Stationing, ph) - Math.Round(this.refractions[i].Stationing, ph);
+                    Math.Round(this.refractions[i + 1].Stationing, decimals) - Math.Round(this.refractions[i].Stationing, decimals);
             }
         }
 
@@ -313,9 +312,9 @@ namespace Bradavex.IM.LongProf.Core
             }
             else
             {
-                LongProfile n = new LongProfile();
-                n.LoadTerrainLongProf(this);
-                terrainElev = n.GetTerrain(refractions[i].Stationing);
+                LongProfile terrainProfile = new LongProfile();
+                terrainProfile.LoadTerrainLongProf(this);
+                terrainElev = terrainProfile.GetTerrain(refractions[i].Stationing);
             }
 
             return terrainElev + relativeElev;

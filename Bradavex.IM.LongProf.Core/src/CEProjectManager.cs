@@ -12,7 +12,7 @@ namespace Bradavex.IM.LongProf.Core
 {
     public class CEProjectManager
     {
-        private Bradavex.IM.LongProf.CadLib.ICadManager cadman = new Bradavex.IM.LongProf.CadLib.CadManager().Manager;
+        private ICadManager cadman = new CadManager().Manager;
 
         private Project project;
         private Branch[] branches;
@@ -467,7 +467,7 @@ namespace Bradavex.IM.LongProf.Core
                         {
                             // The angle is measured at the supply's start point, between its
                             // second vertex and the preceding bend.
-                            supply.Angle = cadman.ComputeAngle(((Line)supply.Line).Vertices[1], ((Line)supply.Line).StartPoint, refr.Point);
+                            supply.Angle = cadman.ComputeAngle(supply.Line.Vertices[1], supply.Line.StartPoint, refr.Point);
                         }
 
 
@@ -505,11 +505,11 @@ namespace Bradavex.IM.LongProf.Core
                         {
                             // Only a label placed exactly on the line's end point is found.
                             // Otherwise the line is selected in CAD and the import stops.
-                            pripojkaOzn = dicPripojky[((Line)supl.Line).EndPoint].Value;
+                            pripojkaOzn = dicPripojky[supl.Line.EndPoint].Value;
                         }
                         catch (KeyNotFoundException)
                         {
-                            cadman.SelectElementByID(((Line)supl.Line).Id);
+                            cadman.SelectElementByID(supl.Line.Id);
                             throw new LongProfAppException("Nebyl nalezen popis přípojky na větvi " + branch.Name);
                         }
 
@@ -608,29 +608,29 @@ namespace Bradavex.IM.LongProf.Core
                         branch.Trunk.Agricultures = new TextInfo[] {};
 
                     int posledniID = branch.Trunk.Agricultures.Length; //pozice nového klasifikace
-                    TextInfo[] tempPriklady2 = new TextInfo[posledniID + 1]; //+1 je pocet navíc
+                    TextInfo[] trunkAgricultures = new TextInfo[posledniID + 1]; //+1 je pocet navíc
 
-                    branch.Trunk.Agricultures.CopyTo(tempPriklady2, 0); //Zkopírování původních klasifikací do pole o 1 položku delšího
+                    branch.Trunk.Agricultures.CopyTo(trunkAgricultures, 0); //Zkopírování původních klasifikací do pole o 1 položku delšího
 
                     TextInfo agr = new TextInfo();
                     agr.Stationing = branch.TrunkRefraction.Stationing;
                     agr.Value = branch.Agricultures[0].Value;
 
-                    tempPriklady2[posledniID] = agr; //přidání nové klasifikace
+                    trunkAgricultures[posledniID] = agr; //přidání nové klasifikace
                     // The trunk array is sorted again so the moved surface takes its place by
                     // stationing.
-                    Array.Sort(tempPriklady2);
-                    branch.Trunk.Agricultures = tempPriklady2; //přiřazení nového pole trase
+                    Array.Sort(trunkAgricultures);
+                    branch.Trunk.Agricultures = trunkAgricultures; //přiřazení nového pole trase
 
                     //Vymanutí první klasifikace na navazující trase
-                    TextInfo[] tempPriklady3 = new TextInfo[branch.Agricultures.Length - 1];
+                    TextInfo[] branchAgricultures = new TextInfo[branch.Agricultures.Length - 1];
 
                     for (int i = 1; i < branch.Agricultures.Length; i++)
                     {
-                        tempPriklady3[i - 1] = branch.Agricultures[i];
+                        branchAgricultures[i - 1] = branch.Agricultures[i];
                     }
 
-                    branch.Agricultures = tempPriklady3;
+                    branch.Agricultures = branchAgricultures;
                     
                 }
             }
@@ -808,7 +808,7 @@ namespace Bradavex.IM.LongProf.Core
             string branchName = rc2.Branch.Name;
             // The material string must contain at least one '_'. The part after the first '_' is
             // written into the crossing text.
-            string[] dns = rc2.Branch.DnAtStationing(rc2.Stationing).Split('_');
+            string[] dns = rc2.Branch.DnAtStationing(rc2.Stationing).Split(settings.separatorMat);
             double elev = rc2.Branch.GetPipeElevAtStationing(rc2.Stationing);
 
             TextInfo[] newCrossings;
@@ -1101,11 +1101,11 @@ namespace Bradavex.IM.LongProf.Core
                         }
                     }
                 }
-                //bráchbránchy se seřadí od shora dolů
+                //boční větve se seřadí od shora dolů
                 branch.Branches.Sort();
             }
 
-            //Stromy se nahodí do dictinaory
+            //Stromy se nahodí do dictionary
             foreach (Branch branch in branches)
             {
                 // Root branches register their start point last. By now no side branch can attach
@@ -1147,9 +1147,7 @@ namespace Bradavex.IM.LongProf.Core
                     Refraction refrCenter = branch.Refractions[refrIndex];
                     Refraction refrLast = branch.Refractions[refrIndex - 1];
 
-                    double ugol = cadman.ComputeAngle(refrFirst.Point, refrCenter.Point, refrLast.Point);
-
-                    refrCenter.Angle = ugol;
+                    refrCenter.Angle = cadman.ComputeAngle(refrFirst.Point, refrCenter.Point, refrLast.Point);
                 }
                 if (branch.IsOutflow)  //POKUD JE TRASA NA ODTOKEM, VÝCHOZÍ UHEL JE 180 STUPŇŮ
                 {
@@ -1223,17 +1221,17 @@ namespace Bradavex.IM.LongProf.Core
                                         }
                                         Refraction uzlBod = connB.FirstRefraction;
                                         
-                                        bool exits = false;
+                                        bool exists = false;
                                         foreach (Connection element in uzlBod.Connections)
                                         {
                                             if (element.Name == firstConn.Name)
                                             {
-                                                exits = true;
+                                                exists = true;
                                                 break;
                                             }
                                         }
 
-                                        if (!exits)
+                                        if (!exists)
                                         {
                                             uzlBod.Connections.Add(firstConn);
                                         }
@@ -1560,7 +1558,7 @@ namespace Bradavex.IM.LongProf.Core
                 if (assigned[i])
                     continue;
 
-                Point pt = ((Line)suppliLines[i]).StartPoint;
+                Point pt = suppliLines[i].StartPoint;
 
                 if (pointIsInBranch(b, pt, out refrIndex))
                 {
@@ -1569,7 +1567,7 @@ namespace Bradavex.IM.LongProf.Core
 
                     ti.Stationing = b.Refractions[refrIndex].Stationing
                                     + cadman.GetSegmentLenght(
-                                          ((Line)suppliLines[i]).StartPoint,
+                                          suppliLines[i].StartPoint,
                                           b.Refractions[refrIndex].Point);
 
                     
@@ -1632,7 +1630,7 @@ namespace Bradavex.IM.LongProf.Core
             return res;
         }
 
-        public Bradavex.IM.LongProf.CadLib.ICadManager CadManager
+        public ICadManager CadManager
         {
             get { return cadman; }
         }
