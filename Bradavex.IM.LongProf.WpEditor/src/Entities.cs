@@ -175,18 +175,18 @@ namespace Bradavex.IM.LongProf.WpEditor
         /// </summary>
         public double GetSingleElev(double stationing)
         {
-            double st, el, stC;
+            double stationingA, elevA, stationingB;
             int i = 0;
             for (; _longProf[i].Stationing < stationing; i++) { }
             if (_longProf[i].Stationing == stationing)
             {
                 return _longProf[i].BottElev;
             }
-            st = _longProf[i - 1].Stationing;
-            el = _longProf[i - 1].BottElev;
-            stC = _longProf[i].Stationing;
+            stationingA = _longProf[i - 1].Stationing;
+            elevA = _longProf[i - 1].BottElev;
+            stationingB = _longProf[i].Stationing;
 
-            return ((_longProf[i].BottElev - el) / (stC - st)) * (stationing - st) + el;
+            return ((_longProf[i].BottElev - elevA) / (stationingB - stationingA)) * (stationing - stationingA) + elevA;
 
         }
         /// <summary>

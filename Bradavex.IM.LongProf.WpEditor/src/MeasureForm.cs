@@ -64,10 +64,10 @@ namespace Bradavex.IM.LongProf.WpEditor
                 // Sorting happens before the catch-all is added, so its -1 length never moves it
                 // to the front.
                 list.Sort();
-                Entry e2 = new Entry();
-                e2.Lenght = -1;
-                e2.Value = int.Parse(dgvMore.Rows[0].Cells[1].Value.ToString());
-                list.Add(e2);
+                Entry longer = new Entry();
+                longer.Lenght = -1;
+                longer.Value = int.Parse(dgvMore.Rows[0].Cells[1].Value.ToString());
+                list.Add(longer);
             }
             DialogResult = DialogResult.OK;
         }
