@@ -19,7 +19,7 @@ namespace Bradavex.IM.LongProf.Tests
     public class TestDrawing
     {
         public static readonly string Root = findRoot();
-        public static readonly string Templates = Path.Combine(Root, "004_BradavexIMLongProfUI", "Templates");
+        public static readonly string Templates = Path.Combine(Root, "Bradavex.IM.LongProf.UI", "Templates");
 
         public readonly string Folder;
         public readonly string File;
