@@ -155,7 +155,7 @@ namespace Bradavex.IM.LongProf.UI
         /// </summary>
         protected override string GetTxt()
         {
-            string driver = dataGridView1.Rows[SelectedRow].Cells[0].Value.ToString();
+            string kind = dataGridView1.Rows[SelectedRow].Cells[0].Value.ToString();
 
             if (dataGridView2.SelectedCells.Count == 0)
             {
@@ -185,7 +185,7 @@ namespace Bradavex.IM.LongProf.UI
                 if (d > 0) d *= -1;
                 depth = d.ToString();
             }
-            return String.Format("{0}~{1}~{2}", driver, profil, depth);
+            return String.Format("{0}~{1}~{2}", kind, profil, depth);
         }
 
         protected override void ChbDepth_CheckedChanged(object sender, EventArgs e)

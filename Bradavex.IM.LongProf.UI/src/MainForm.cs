@@ -29,7 +29,7 @@ namespace Bradavex.IM.LongProf.UI
         /// </summary>
         private bool updating = false;
         private ToolStripMenuItem[] mruMenu;
-        private Bradavex.IM.LongProf.Core.Output output;
+        private Output output;
         /// <summary>
         /// Null means no DXF was found missing or wrong. Otherwise it holds upper-cased file names
         /// that listBox1 draws in red.
@@ -98,7 +98,7 @@ namespace Bradavex.IM.LongProf.UI
             chbCadaster.Tag = Operations.Cadasters;
             cbConnections.Tag = Operations.Connections;
             chbCrossingReciprocal.Tag = Operations.CrossingReciprocital;
-            // eventhandować události pro všechny checkboxy operací
+            // napojit obsluhu události pro všechny checkboxy operací
             foreach (object ctrl in panelOperations.Controls)
             {
                 CheckBox chb = ctrl as CheckBox;
@@ -572,7 +572,7 @@ namespace Bradavex.IM.LongProf.UI
         }
 
         /// <summary>
-        /// Sestavení subsktromu vedení
+        /// Sestavení podstromu vedení
         /// </summary>
         /// <param name="b"></param>
         private void GetSubbranches(Branch b, TreeNodeCollection t)
@@ -715,7 +715,7 @@ namespace Bradavex.IM.LongProf.UI
         }
 
         /// <summary>
-        /// Zapsat tendopisy v treeview do textového souboru
+        /// Zapsat popisy v treeview do textového souboru
         /// </summary>
         private void butPrintTree_Click(object sender, EventArgs e)
         {
@@ -730,7 +730,7 @@ namespace Bradavex.IM.LongProf.UI
         }
 
        /// <summary>
-       /// Procházení všech items pro zápsaní struktury stromu
+       /// Procházení všech items pro zapsání struktury stromu
        /// </summary>
         private void Tree(TreeNodeCollection nodes, StringBuilder sb)
         {
@@ -1720,8 +1720,6 @@ namespace Bradavex.IM.LongProf.UI
                 StringBuilder sb = new StringBuilder();
                 foreach (string s in badDxfs)
                     sb.AppendLine(s);
-                // The array result is not used.
-                badDxfs.ToArray();
                 ErrorForm f = new ErrorForm(okText + Environment.NewLine + "Některé soubory jsou chybně převedeny.",
                     sb.ToString());
                 f.ShowDialog();
@@ -1860,10 +1858,9 @@ namespace Bradavex.IM.LongProf.UI
             }
 
             // načítání DXF do CAD
-            double yBaseLine = 0;
             double x1 = 0, x2 = 0, y1 = 0, y2 = 0;
-            double mbx1 = 0, mbx2 = 0, mby1 = 0, mby2 = 0;   // minibox
-            double mbMinX = 0, mbMinY = 0;
+            double mbx2 = 0, mby1 = 0, mby2 = 0;   // minibox
+            double mbMinY = 0;
             double placeX, placeY;
             double resol = 0;
             // jméno vrstvy referenčních souborů
@@ -1877,7 +1874,6 @@ namespace Bradavex.IM.LongProf.UI
             
             foreach (List<string> iList in fileNames)
             {
-                yBaseLine = 0;
                 placeX = 0;
                 // Each root branch's profiles form one row. The row starts 3500 drawing units
                 // below the top edge of the previous row's frame. For the first row mbMinY is
@@ -1912,7 +1908,6 @@ namespace Bradavex.IM.LongProf.UI
                     {
                         firstLine = false;
                         resol = x1;
-                        mbMinX = x1;
                         mbMinY = y2 + placeY;
                     }
 
@@ -2522,8 +2517,7 @@ namespace Bradavex.IM.LongProf.UI
 
                 // Yes includes existing branches, so false is passed. No excludes them. Cancel
                 // describes nothing, yet the drawing is still refreshed.
-                DialogResult tmp = MessageBox.Show("Popsat i větve označené jako stávající?   ", CommonData.AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                switch (tmp)
+                switch (MessageBox.Show("Popsat i větve označené jako stávající?   ", CommonData.AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
                 {
                     case DialogResult.Cancel:
                         break;

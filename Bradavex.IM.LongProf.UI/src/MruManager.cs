@@ -77,7 +77,7 @@ namespace Bradavex.IM.LongProf.UI
         {
             string[] temp = new string[capacity];
             temp[0] = value;
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < capacity - 1; i++)
             {
                 temp[i + 1] = list[i];
             }

@@ -145,7 +145,7 @@ namespace Bradavex.IM.LongProf.UI
             var extra = "(" + stackTrace[0] + ")";
             MessageBox.Show(
                 text + Environment.NewLine + Environment.NewLine + message + Environment.NewLine + extra,
-                "AgM Podélné profily", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                CommonData.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         static void writeEventLog(Exception ex)

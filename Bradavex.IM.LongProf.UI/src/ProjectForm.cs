@@ -134,8 +134,7 @@ namespace Bradavex.IM.LongProf.UI {
             // The active design file is taken only when CadStateChecker.Check passes; otherwise
             // the text box stays unchanged.
             if (CadStateChecker.Check(null)) {
-                string df = Program.CEProjectManager.ActiveDesignFile();
-                tbSituation.Text = df;
+                tbSituation.Text = Program.CEProjectManager.ActiveDesignFile();
             }
         }
 
